@@ -6,18 +6,17 @@ using System.Windows.Forms;
 
 using InsuranceHelper;
 using InsuranceHelper.Database;
-using InsuranceHelper.WebReference;
+using InsuranceHelper.webReferences;
 
-using MsgDeal;
 using Newtonsoft.Json;
 
-namespace InsuranceClient
+namespace InsuranceHelper
 {
     /// <summary>
     /// Process-wide state kept in static fields, so every form reads and writes the same single
     /// copy until the process exits.
     /// </summary>
-    class MyApplication
+    public class MyApplication
     {
         public MyApplication()
         {
@@ -63,6 +62,7 @@ namespace InsuranceClient
         public static int curSelectedChannel = 0;                            //当前选择的渠道
 
         public static InsCompInfo CurCompInfoForIE = null;                   //IE客户端用来保险公司登录的
+        public static InsCompInfo CurInsCompInfo = null;                     //当前选择的保险公司和渠道
         public static compAndChannelResponse[] MainInfoForIE = null;
 
         public static Dictionary<string, List<ChannelInfo>> channelListAll = new Dictionary<string, List<ChannelInfo>>();  //所有保险公司的所有渠道
@@ -80,6 +80,11 @@ namespace InsuranceClient
         /// </summary>
         public static string IP = "www.insurance-service.example";                 //当前登录的服务器
         public static string Port = "80";                                 //服务器端口
+
+        public static string Username_Getted = "";                        //网页上取得的保险公司账号
+        public static string Password_Getted = "";
+        public static string Pin_Getted = "";
+        public static bool IsUploadPwd = false;
 
         public static string ProgramName = "insurance";                  //客户端名称
         public static string AppDownloadAddr = "http://downloads.example/Insurance/InsuranceAssistant.exe";       //应用程序下载地址

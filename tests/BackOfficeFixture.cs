@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using InsuranceHelper.webReferences;
+
+namespace InsuranceTests
+{
+    /// <summary>
+    /// Starts the back-office stand-in on a free loopback port with its own records folder.
+    /// </summary>
+    public class BackOfficeFixture : IDisposable
+    {
+        public readonly int Port;
+        public readonly string Records = Path.Combine(Path.GetTempPath(), "backoffice-" + Guid.NewGuid().ToString("N"));
+        private readonly Process process;
+
+        public BackOfficeFixture()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackOffice.exe");
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " \"" + Records + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", Port).Close(); return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new TimeoutException("back office did not start");
+        }
+
+        public string Url { get { return "http://127.0.0.1:" + Port + "/insurance/webservice/comp?wsdl"; } }
+
+        public CompClientServiceImplService Service()
+        {
+            return new CompClientServiceImplService { Url = Url, Proxy = new WebProxy() };
+        }
+
+        public string Record(string name)
+        {
+            string file = Path.Combine(Records, name + ".log");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+        }
+    }
+}
