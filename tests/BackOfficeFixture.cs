@@ -5,6 +5,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using InsuranceHelper.webReferences;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace InsuranceTests
 {
@@ -19,6 +22,7 @@ namespace InsuranceTests
 
         public BackOfficeFixture()
         {
+            TestSettings.Isolate();
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             Port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -49,6 +53,35 @@ namespace InsuranceTests
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();
+        }
+    }
+
+    public static class TestSettings
+    {
+        /// <summary>
+        /// LocalApplicationData (and so default.ini) in a folder of the test run's own.
+        /// </summary>
+        static TestSettings()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "insurance-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public static void Isolate()
+        {
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds or ten seconds pass.
+        /// </summary>
+        public static bool PumpUntil(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 10000)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return condition();
         }
     }
 }

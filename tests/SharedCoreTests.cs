@@ -14,31 +14,24 @@ namespace InsuranceTests
         [Fact]
         public void SavedValuesLandInTheIniFileAndKeepItsComments()
         {
+            TestSettings.Isolate();
             string file = AppSettings.FileName;
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            string before = File.Exists(file) ? File.ReadAllText(file) : null;
-            try
-            {
-                File.WriteAllText(file, "; 客户端设置\r\n\r\nIP=127.0.0.1\r\n");
-                AppSettings.Instance.CompCode = "10001";
-                AppSettings.Instance.UserName = "zhangsan";
-                AppSettings.Instance.ConfirmPolicyFlag = true;
+            File.WriteAllText(file, "; 客户端设置\r\n\r\nIP=127.0.0.1\r\n");
+            AppSettings.Instance.CompCode = "10001";
+            AppSettings.Instance.UserName = "zhangsan";
+            AppSettings.Instance.ConfirmPolicyFlag = true;
 
-                IniConfig read = new IniConfig(file);
-                Assert.Equal("10001", read.get("CompCode"));
-                Assert.Equal("zhangsan", read.get("UserName"));
-                Assert.Equal("127.0.0.1", AppSettings.Instance.IP);
-                Assert.True(AppSettings.Instance.ConfirmPolicyFlag);
-                string[] lines = File.ReadAllLines(file);
-                Assert.Equal(new[] { "; 客户端设置", "", "IP=127.0.0.1", "CompCode=10001", "UserName=zhangsan", "ConfirmPolicyFlag=1" }, lines);
+            IniConfig read = new IniConfig(file);
+            Assert.Equal("10001", read.get("CompCode"));
+            Assert.Equal("zhangsan", read.get("UserName"));
+            Assert.Equal("127.0.0.1", AppSettings.Instance.IP);
+            Assert.True(AppSettings.Instance.ConfirmPolicyFlag);
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal(new[] { "; 客户端设置", "", "IP=127.0.0.1", "CompCode=10001", "UserName=zhangsan", "ConfirmPolicyFlag=1" }, lines);
 
-                File.Delete(file);
-                Assert.Equal("", AppSettings.Instance.CompCode);
-            }
-            finally
-            {
-                if (before != null) File.WriteAllText(file, before); else File.Delete(file);
-            }
+            File.Delete(file);
+            Assert.Equal("", AppSettings.Instance.CompCode);
         }
     }
 

@@ -9,6 +9,7 @@ using InsuranceHelper.webReferences;
 using InsuranceHelper.Database;
 using Newtonsoft.Json;
 using InsuranceClient.Util;
+using MyClient = InsuranceHelper.MyApplication;
 
 namespace InsuranceClient
 {
@@ -244,7 +245,7 @@ namespace InsuranceClient
 
             // 缓存保险公司数据
             compAndChannelResponse[] responseChannel = e.Result;
-            MyClient.CompAndChannelResponse = responseChannel;
+            MyClient.MainInfoForIE = responseChannel;
             this.Invoke(new Action(() =>
             {
                 this.DialogResult = DialogResult.OK;

@@ -87,6 +87,14 @@ namespace InsuranceHelper
         public static bool IsUploadPwd = false;
 
         public static string ProgramName = "insurance";                  //客户端名称
+
+        /// <summary>
+        /// 后台服务的地址 (as the login window builds it)
+        /// </summary>
+        public static string ServiceUrl
+        {
+            get { return "http://" + IP + ":" + Port + "/" + ProgramName + "/webservice/comp?wsdl"; }
+        }
         public static string AppDownloadAddr = "http://downloads.example/Insurance/InsuranceAssistant.exe";       //应用程序下载地址
     }
 }

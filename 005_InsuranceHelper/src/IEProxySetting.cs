@@ -62,7 +62,7 @@ namespace InsuranceClient
             {
                 // The structs are copied back to back, so the native side reads them as one
                 // contiguous array.
-                IntPtr opt = new IntPtr(optionPtr.ToInt32() + (i * structSize));
+                IntPtr opt = new IntPtr(optionPtr.ToInt64() + (i * structSize));
                 Marshal.StructureToPtr(options[i], opt, false);
             }
             list.options = optionPtr;
