@@ -4,7 +4,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using InsuranceHelper;
+using InsuranceHelper.Database;
 using InsuranceHelper.webReferences;
+using Newtonsoft.Json;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,6 +45,19 @@ namespace InsuranceTests
         public CompClientServiceImplService Service()
         {
             return new CompClientServiceImplService { Url = Url, Proxy = new WebProxy() };
+        }
+
+        /// <summary>
+        /// zhangsan's session, set the way the client's start sets it after login.
+        /// </summary>
+        public void StartSession()
+        {
+            MyApplication.IP = "127.0.0.1";
+            MyApplication.Port = Port.ToString();
+            MyApplication.CompCode = "10001";
+            MyApplication.UserInfo = JsonConvert.DeserializeObject<ManInfo>(Service().login("10001", "zhangsan", "123456", "1.6.0.0", "", "").data);
+            MyApplication.MainInfoForIE = Service().getCompAndChannelInfo("1001", "10001");
+            InsuranceClient.Program.StartSession();
         }
 
         public string Record(string name)

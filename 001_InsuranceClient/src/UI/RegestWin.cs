@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using InsuranceHelper;
+using InsuranceHelper.UI;
 using InsuranceHelper.webReferences;
 
 namespace InsuranceClient.UI
@@ -30,10 +31,7 @@ namespace InsuranceClient.UI
 
         public RegestWin()
         {
-            Text = "绑定本机";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(400, 200);
+            UIUtil.Dialog(this, "绑定本机", 400, 200);
             Controls.Add(new Label { Text = "该用户未绑定本机, 请绑定后再登录", Bounds = new Rectangle(20, 12, 360, 20) });
             UIUtil.AddRow(this, "公司代码", tbCompCode, 40);
             UIUtil.AddRow(this, "用户名", tbUser, 70);

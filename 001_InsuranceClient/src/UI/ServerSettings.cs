@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using InsuranceHelper;
+using InsuranceHelper.UI;
 
 namespace InsuranceClient.UI
 {
@@ -15,11 +16,7 @@ namespace InsuranceClient.UI
 
         public ServerSettings()
         {
-            Text = "服务器设置";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(400, 130);
+            UIUtil.Dialog(this, "服务器设置", 400, 130);
             UIUtil.AddRow(this, "服务器", tbIP, 20);
             UIUtil.AddRow(this, "端口", tbPort, 50);
             Button btnOK = new Button { Text = "确定", Bounds = new Rectangle(100, 88, 90, 28) };

@@ -102,6 +102,11 @@ namespace InsuranceHelper.Database
         public string clientCode;
         public string channelId;
         public string channelName;
+        public string tbdNo;
+        public string bdNo;
+        public string insType;
+        public string deptNo;
+        public bool isGongbao;
         public string printNo;
         public string fpNo;
         public string standNo;

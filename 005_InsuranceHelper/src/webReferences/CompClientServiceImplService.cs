@@ -17,6 +17,17 @@ namespace InsuranceHelper.webReferences
     {
         public const string Ns = "http://webservice.insurance.example/";
 
+        /// <summary>
+        /// 当前会话的后台服务 (CustomizeInfo.ServerUrl, 不走代理)
+        /// </summary>
+        public static CompClientServiceImplService ForSession()
+        {
+            CompClientServiceImplService service = new CompClientServiceImplService();
+            service.Url = MyApplication.CustomizeInfo.ServerUrl;
+            service.Proxy = new System.Net.WebProxy();
+            return service;
+        }
+
         public event loginCompletedEventHandler loginCompleted;
         public event findloginCompletedEventHandler findloginCompleted;
         public event getCompAndChannelInfoCompletedEventHandler getCompAndChannelInfoCompleted;
