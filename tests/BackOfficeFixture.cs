@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -86,13 +89,47 @@ namespace InsuranceTests
         {
         }
 
+        private static bool serviceOpen;
+
+        /// <summary>
+        /// The client service, opened once for the test run as the client's start opens it.
+        /// </summary>
+        public static void OpenClientService()
+        {
+            if (!serviceOpen)
+                InsuranceClient.ClientService.Open();
+            serviceOpen = true;
+        }
+
+        /// <summary>
+        /// Closes the message boxes that open while the action runs and returns their captions.
+        /// </summary>
+        public static List<string> AnswerMessageBoxes(Action action)
+        {
+            List<string> captions = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    captions.Add(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            action();
+            PumpUntil(() => false, 300);
+            timer.Dispose();
+            return captions;
+        }
+
         /// <summary>
         /// Runs the message loop until the condition holds or ten seconds pass.
         /// </summary>
-        public static bool PumpUntil(Func<bool> condition)
+        public static bool PumpUntil(Func<bool> condition, int milliseconds = 10000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 10000)
+            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
             {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(20);

@@ -87,7 +87,7 @@ namespace InsuranceTests
             MyApplication.CompCode = "10001";
             MyApplication.MainInfoForIE = backOffice.Service().getCompAndChannelInfo("1001", "10001");
             Program.StartSession();
-            ClientService.Open();
+            TestSettings.OpenClientService();
 
             ManInfo readUser = null;
             InsCompInfo readComp = null;

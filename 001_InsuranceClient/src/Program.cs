@@ -22,7 +22,10 @@ namespace InsuranceClient
             if (new Login().ShowDialog() != DialogResult.OK)
                 return;
             StartSession();
+            InsuranceBrowserLib.MainForm workbench = new InsuranceBrowserLib.MainForm(MyApplication.CurInsCompInfo.CompUrl);
+            ClientService.Workbench = workbench;
             ClientService.Open();
+            Application.Run(workbench);
         }
 
         /// <summary>

@@ -243,7 +243,8 @@ namespace BackOffice
                 string rows = string.Concat(data["policies"].Select(p => "<tr><td class=\"tbdNo\">" + WebUtility.HtmlEncode((string)p["tbdNo"]) + "</td><td class=\"bdNo\">" +
                     WebUtility.HtmlEncode((string)p["bdNo"]) + "</td><td class=\"insType\">" + WebUtility.HtmlEncode((string)p["insType"]) + "</td></tr>"));
                 reply(ctx, 200, "text/html; charset=utf-8", page("保单查询", "<p>当前用户: " + WebUtility.HtmlEncode(session.Value) + "</p>" +
-                    "<table id=\"policies\"><tr><th>投保单号</th><th>保单号</th><th>险种</th></tr>" + rows + "</table>"));
+                    "<table id=\"policies\"><tr><th>投保单号</th><th>保单号</th><th>险种</th></tr>" + rows + "</table>" +
+                    "<a href=\"/portal/policy.html\" target=\"_blank\">在新窗口打开</a>"));
             }
             else if (path == "/portal/policy.html")
                 redirect(ctx, "/portal/login.html");

@@ -1,6 +1,7 @@
 // Stand-in for the mshtml interop types: an HTML document on HtmlAgilityPack with the members the
 // client uses. There is no script engine: execScript records the script in the document, and a
-// click on a submit button or a link asks the document's owner to navigate (NavigateRequested).
+// click on a submit button or a link asks the document's owner to navigate (NavigateRequested,
+// NewWindowRequested for target="_blank"); window.close() raises the window's Closing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +35,11 @@ namespace mshtml
         /// A form submit (post data) or a link (null) asks the browser to go to the address.
         /// </summary>
         public event Action<string, string> NavigateRequested;
+
+        /// <summary>
+        /// A link with target="_blank" asks for a new window.
+        /// </summary>
+        public event Action<string> NewWindowRequested;
 
         public HTMLDocument(string url, string source)
         {
@@ -80,15 +86,18 @@ namespace mshtml
             return true;
         }
 
-        internal HTMLElement wrap(HtmlNode node)
+        public HTMLElement wrap(HtmlNode node)
         {
             return node == null ? null : new HTMLElement(this, node);
         }
 
-        internal void navigate(string target, string postData)
+        internal void navigate(string target, string postData, bool newWindow = false)
         {
-            if (NavigateRequested != null)
-                NavigateRequested(new Uri(new Uri(url), target).ToString(), postData);
+            string address = new Uri(new Uri(url), target).ToString();
+            if (newWindow && NewWindowRequested != null)
+                NewWindowRequested(address);
+            else if (!newWindow && NavigateRequested != null)
+                NavigateRequested(address, postData);
         }
     }
 
@@ -125,7 +134,7 @@ namespace mshtml
     public class HTMLElement : IHTMLElement, IHTMLInputElement, IHTMLDOMNode
     {
         private readonly HTMLDocument document;
-        internal readonly HtmlNode Node;
+        public readonly HtmlNode Node;
 
         internal HTMLElement(HTMLDocument document, HtmlNode node)
         {
@@ -166,7 +175,7 @@ namespace mshtml
         {
             if (Node.Name == "a" && Node.Attributes["href"] != null)
             {
-                document.navigate(Node.Attributes["href"].Value, null);
+                document.navigate(Node.Attributes["href"].Value, null, Node.GetAttributeValue("target", "") == "_blank");
                 return;
             }
             bool submit = Node.Name == "button" ? type != "button" : Node.Name == "input" && (type == "submit" || type == "image");
@@ -217,6 +226,7 @@ namespace mshtml
     {
         HTMLDocument document { get; }
         object execScript(string code, string language = "JScript");
+        void close();
     }
 
     /// <summary>
@@ -232,6 +242,14 @@ namespace mshtml
         }
 
         public HTMLDocument document { get; private set; }
+
+        public event Action Closing;
+
+        public void close()
+        {
+            if (Closing != null)
+                Closing();
+        }
 
         public object execScript(string code, string language = "JScript")
         {
