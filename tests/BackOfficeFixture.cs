@@ -82,6 +82,7 @@ namespace InsuranceTests
         /// </summary>
         static TestSettings()
         {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => StopClient();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "insurance-tests-" + Guid.NewGuid().ToString("N")));
         }
 
@@ -89,16 +90,34 @@ namespace InsuranceTests
         {
         }
 
-        private static bool serviceOpen;
+        private static Process client;
+        private static int clientPort;
 
         /// <summary>
-        /// The client service, opened once for the test run as the client's start opens it.
+        /// A logged-in client (tests/ClientHost) in its own process, serving its session.
         /// </summary>
-        public static void OpenClientService()
+        public static void StartClient(int backOfficePort)
         {
-            if (!serviceOpen)
-                InsuranceClient.ClientService.Open();
-            serviceOpen = true;
+            if (client != null && !client.HasExited && clientPort == backOfficePort)
+                return;
+            StopClient();
+            clientPort = backOfficePort;
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ClientHost.exe");
+            client = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + backOfficePort) { UseShellExecute = false });
+            PumpUntil(() =>
+            {
+                try { return WcfServer.GetSevice().GetClientHandle() != IntPtr.Zero; }
+                catch (Exception) { return false; }
+            }, 30000);
+        }
+
+        public static void StopClient()
+        {
+            if (client != null && !client.HasExited)
+            {
+                client.Kill();
+                client.WaitForExit();
+            }
         }
 
         /// <summary>

@@ -82,13 +82,7 @@ namespace InsuranceTests
         [Fact]
         public void TheClientServiceHandsTheSessionToOtherProcesses()
         {
-            ManInfo user = new ManInfo { manId = 1001, name = "张三" };
-            MyApplication.UserInfo = user;
-            MyApplication.CompCode = "10001";
-            MyApplication.MainInfoForIE = backOffice.Service().getCompAndChannelInfo("1001", "10001");
-            Program.StartSession();
-            TestSettings.OpenClientService();
-
+            TestSettings.StartClient(backOffice.Port);
             ManInfo readUser = null;
             InsCompInfo readComp = null;
             Customize readCustomize = null;
@@ -101,7 +95,7 @@ namespace InsuranceTests
             Assert.Equal(2, readComp.UserPwdList.Count);
             Assert.Equal("10001", readCustomize.CompCode);
             Assert.Equal(backOffice.Url, readCustomize.ServerUrl);
-            Assert.Equal(IntPtr.Zero, WcfServer.GetSevice().GetClientHandle());
+            Assert.NotEqual(IntPtr.Zero, WcfServer.GetSevice().GetClientHandle());
         }
     }
 }

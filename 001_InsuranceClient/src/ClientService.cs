@@ -60,9 +60,7 @@ namespace InsuranceClient
         private static IntPtr workbenchHandle()
         {
             Form form = Workbench;
-            if (form == null || form.IsDisposed)
-                return IntPtr.Zero;
-            return (IntPtr)form.Invoke(new Func<IntPtr>(() => form.Handle));
+            return form == null || form.IsDisposed || !form.IsHandleCreated ? IntPtr.Zero : form.Handle;
         }
     }
 }

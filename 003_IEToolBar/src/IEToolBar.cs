@@ -16,6 +16,7 @@ using System.Runtime.InteropServices.Expando;
 using mshtml;
 using InsuranceHelper.NativeMethods;
 using IETollBar;
+using ProxySetting = InsuranceClient.IEProxySetting;
 
 namespace IEToolBar
 {
@@ -39,6 +40,15 @@ namespace IEToolBar
         }
 
         private bool isRun = false;
+
+        private void IEToolBar_Load(object sender, EventArgs e)
+        {
+            isRun = true;
+            Explorer.DownloadComplete += Explorer_DownloadComplete;
+            Explorer.TitleChange += Explorer_TitleChange;
+            Explorer.DocumentComplete += explorer_Complete;
+            onInitData();
+        }
         private void Explorer_DownloadComplete()
         {
             if (Explorer.ReadyState >= tagREADYSTATE.READYSTATE_INTERACTIVE)
@@ -149,6 +159,14 @@ namespace IEToolBar
             }
             
             Process.Start(url);
+        }
+
+        public void Password(string user, string pwd)
+        {
+            if (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(pwd))
+                return;
+            MyApplication.Username_Getted = user;
+            MyApplication.Password_Getted = pwd;
         }
 
         public void Save_Use_Pwd(string user, string pwd,string pin) {

@@ -1,5 +1,9 @@
 using System;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
+using System.Threading;
 using InsuranceHelper.Database;
 
 namespace InsuranceHelper
@@ -33,7 +37,43 @@ namespace InsuranceHelper
 
         public static IClientService GetSevice()
         {
-            return new ChannelFactory<IClientService>(new BasicHttpBinding(), Address).CreateChannel();
+            IClientService channel = new ChannelFactory<IClientService>(new BasicHttpBinding(), Address).CreateChannel();
+            return (IClientService)new WithoutSynchronizationContext(channel).GetTransparentProxy();
+        }
+
+        /// <summary>
+        /// Calls the channel with no synchronization context: callers wait on the window's thread,
+        /// where a reply handed back to that thread would never arrive.
+        /// </summary>
+        private class WithoutSynchronizationContext : RealProxy
+        {
+            private readonly IClientService channel;
+
+            public WithoutSynchronizationContext(IClientService channel) : base(typeof(IClientService))
+            {
+                this.channel = channel;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                SynchronizationContext context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    object[] args = call.Args;
+                    object result = call.MethodBase.Invoke(channel, args);
+                    return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    return new ReturnMessage(ex.InnerException, call);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                }
+            }
         }
     }
 }
