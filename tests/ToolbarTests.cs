@@ -48,7 +48,9 @@ namespace InsuranceTests
 
         private ToolStripItem item(string name)
         {
-            return band.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == name);
+            return band.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())
+                .SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? ((ToolStripDropDownItem)i).DropDownItems.Cast<ToolStripItem>() : new ToolStripItem[0]))
+                .Single(i => i.Name == name);
         }
 
         private HTMLDocument loaded(string url)
@@ -119,6 +121,27 @@ namespace InsuranceTests
             string before = browser.LocationURL;
             Assert.Equal(new[] { "提示" }, TestSettings.AnswerMessageBoxes(() => ((ToolStripButton)item("btnHome")).PerformClick()));
             Assert.Equal(before, browser.LocationURL);
+        }
+
+        [Fact]
+        public void PageCallsSaveTheVoteAndTheCapturedPassword()
+        {
+            IExtension extension = band;
+            extension.SavePricePA("{\"vote\":\"V-1\"}", "ya");
+            Assert.Contains("V-1", backOffice.Record("votes"));
+            extension.Password("agent09", "secret9");
+            Assert.Equal("secret9", MyApplication.Password_Getted);
+            extension.Password("agent10", "");
+            Assert.Equal("agent09", MyApplication.Username_Getted);
+        }
+
+        [Fact]
+        public void ClearDefaultsDeletesTheSettingsFile()
+        {
+            AppSettings.Instance.UserName = "zhangsan";
+            Assert.True(File.Exists(AppSettings.FileName));
+            ((ToolStripMenuItem)item("btnRestoreConfig")).PerformClick();
+            Assert.False(File.Exists(AppSettings.FileName));
         }
 
         [Fact]

@@ -163,6 +163,14 @@ namespace InsuranceTests
         }
 
         [Fact]
+        public void PagesSaveQuotes()
+        {
+            ((IExtension)tab).SavePricePA("{\"quote\":\"Q-1\"}", "ya");
+            string quote = backOffice.Record("quotes").Split('\n').Single(l => l.Contains("Q-1"));
+            Assert.Contains("\"clientCode\":\"ya\",\"manId\":\"1001\"", quote);
+        }
+
+        [Fact]
         public void TheNativeLauncherOpensTheWorkbenchModally()
         {
             workbench.Close();
