@@ -24,7 +24,7 @@ namespace InsuranceHelper
         private readonly TextBox tbInsuranceType = new TextBox();
         private readonly TextBox tbPrintNo = new TextBox();
         private readonly TextBox tbDept = new TextBox();
-        private readonly ListView lvData = new ListView { View = View.Details, FullRowSelect = true, Visible = false };
+        private readonly ListView lvData;
         private readonly Label lbStatus = new Label { ForeColor = Color.Red };
         private readonly Button btnSubmit = new Button { Text = "提交" };
 
@@ -36,14 +36,11 @@ namespace InsuranceHelper
             UIUtil.AddRow(this, "险种", tbInsuranceType, 75);
             UIUtil.AddRow(this, "印刷号", tbPrintNo, 105);
             UIUtil.AddRow(this, "部门", tbDept, 135);
-            lvData.Bounds = new Rectangle(20, 15, 380, 115);
-            lvData.Columns.Add("投保单号", 130);
-            lvData.Columns.Add("保单号", 130);
-            lvData.Columns.Add("险种", 100);
+            lvData = UIUtil.PolicyList(this, new Rectangle(20, 15, 380, 115));
+            lvData.Visible = false;
             lbStatus.Bounds = new Rectangle(20, 170, 380, 100);
             btnSubmit.Bounds = new Rectangle(160, 285, 100, 30);
             btnSubmit.Click += (s, e) => submit();
-            Controls.Add(lvData);
             Controls.Add(lbStatus);
             Controls.Add(btnSubmit);
             AcceptButton = btnSubmit;

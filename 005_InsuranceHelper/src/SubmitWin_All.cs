@@ -13,7 +13,7 @@ namespace InsuranceHelper
     /// </summary>
     public class SubmitWin_All : Form
     {
-        private readonly ListView lvData = new ListView { View = View.Details, FullRowSelect = true };
+        private readonly ListView lvData;
         private readonly Label lbStatus = new Label { ForeColor = Color.Red };
         private readonly Button btnSubmit = new Button { Text = "全部上传" };
         private readonly CacheData cache = new CacheData(MyApplication.UserInfo.manNo);
@@ -21,14 +21,10 @@ namespace InsuranceHelper
         public SubmitWin_All()
         {
             UIUtil.Dialog(this, "批量上传", 480, 300);
-            lvData.Bounds = new Rectangle(10, 10, 460, 200);
-            lvData.Columns.Add("投保单号", 150);
-            lvData.Columns.Add("保单号", 150);
-            lvData.Columns.Add("险种", 140);
+            lvData = UIUtil.PolicyList(this, new Rectangle(10, 10, 460, 200));
             lbStatus.Bounds = new Rectangle(10, 215, 460, 40);
             btnSubmit.Bounds = new Rectangle(190, 260, 100, 30);
             btnSubmit.Click += (s, e) => submit();
-            Controls.Add(lvData);
             Controls.Add(lbStatus);
             Controls.Add(btnSubmit);
         }

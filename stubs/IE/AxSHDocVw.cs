@@ -84,7 +84,6 @@ namespace AxSHDocVw
 
         public object Document { get { return ocx.Document; } }
         public string LocationURL { get { return ocx.LocationURL; } }
-        public string LocationName { get { return ocx.LocationName; } }
         public tagREADYSTATE ReadyState { get { return ocx.ReadyState; } }
         public object Application { get { return ocx.Application; } }
 

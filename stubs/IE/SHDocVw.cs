@@ -23,7 +23,6 @@ namespace SHDocVw
 
     public enum CommandStateChangeConstants
     {
-        CSC_UPDATECOMMANDS = -1,
         CSC_NAVIGATEFORWARD = 1,
         CSC_NAVIGATEBACK = 2
     }
@@ -76,7 +75,6 @@ namespace SHDocVw
 
         public object Document { get { return document; } }
         public string LocationURL { get { return document == null ? "" : document.url; } }
-        public string LocationName { get { return document == null ? "" : document.title; } }
         public tagREADYSTATE ReadyState { get; private set; }
         public object Application { get { return this; } }
         public int HWND { get { return host.FindForm().Handle.ToInt32(); } }
@@ -148,7 +146,7 @@ namespace SHDocVw
         /// <summary>
         /// The page asks to close its window (window.close()).
         /// </summary>
-        public void CloseWindow()
+        private void closeWindow()
         {
             bool cancel = false;
             if (WindowClosing != null) WindowClosing(false, ref cancel);
@@ -160,7 +158,7 @@ namespace SHDocVw
         /// The page opens an address in a new window: whoever handles NewWindow3 may hand over the
         /// browser that takes it; else this one does.
         /// </summary>
-        public void OpenWindow(string url)
+        private void openWindow(string url)
         {
             object ppDisp = null;
             bool cancel = false;
@@ -221,8 +219,8 @@ namespace SHDocVw
             }
             document = page;
             page.NavigateRequested += (target, post) => { if (document == page) navigate(target, post, true); };
-            page.NewWindowRequested += target => { if (document == page) OpenWindow(target); };
-            ((HTMLWindow)page.parentWindow).Closing += () => { if (document == page) CloseWindow(); };
+            page.NewWindowRequested += target => { if (document == page) openWindow(target); };
+            ((HTMLWindow)page.parentWindow).Closing += () => { if (document == page) closeWindow(); };
             ReadyState = tagREADYSTATE.READYSTATE_COMPLETE;
             if (DownloadComplete != null) DownloadComplete();
             if (ProgressChange != null) ProgressChange(-1, 100);

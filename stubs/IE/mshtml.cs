@@ -103,7 +103,6 @@ namespace mshtml
 
     public interface IHTMLElement
     {
-        string tagName { get; }
         string id { get; set; }
         string innerText { get; set; }
         string outerHTML { get; }
@@ -127,8 +126,6 @@ namespace mshtml
 
     public interface IHTMLElementCollection : IEnumerable
     {
-        int length { get; }
-        object item(object name = null, object index = null);
     }
 
     public class HTMLElement : IHTMLElement, IHTMLInputElement, IHTMLDOMNode
@@ -142,7 +139,6 @@ namespace mshtml
             Node = node;
         }
 
-        public string tagName { get { return Node.Name.ToUpperInvariant(); } }
         public string id { get { return Node.Id; } set { Node.Id = value; } }
         public string innerText { get { return HtmlEntity.DeEntitize(Node.InnerText); } set { Node.InnerHtml = HtmlDocument.HtmlEncode(value); } }
         public string outerHTML { get { return Node.OuterHtml; } }
@@ -205,15 +201,6 @@ namespace mshtml
         public HTMLElementCollection(List<HTMLElement> elements)
         {
             this.elements = elements;
-        }
-
-        public int length { get { return elements.Count; } }
-
-        public object item(object name = null, object index = null)
-        {
-            if (name is int)
-                return (int)name < elements.Count ? elements[(int)name] : null;
-            return elements.FirstOrDefault(e => e.id == (string)name || e.name == (string)name);
         }
 
         public IEnumerator GetEnumerator()

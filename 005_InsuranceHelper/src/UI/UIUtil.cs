@@ -16,6 +16,18 @@ namespace InsuranceHelper.UI
         }
 
         /// <summary>
+        /// The list of policies (投保单号, 保单号, 险种) on a window.
+        /// </summary>
+        public static ListView PolicyList(Form form, Rectangle bounds)
+        {
+            ListView list = new ListView { View = View.Details, FullRowSelect = true, Bounds = bounds };
+            foreach (string column in new[] { "投保单号", "保单号", "险种" })
+                list.Columns.Add(column, (bounds.Width - 20) / 3);
+            form.Controls.Add(list);
+            return list;
+        }
+
+        /// <summary>
         /// A fixed dialog of the given client size.
         /// </summary>
         public static void Dialog(Form form, string title, int width, int height)
