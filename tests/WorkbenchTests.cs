@@ -82,12 +82,18 @@ namespace InsuranceTests
             Assert.False(toolButton("后退").Enabled);
             logIntoPortal();
             Assert.True(toolButton("后退").Enabled);
-            Assert.Equal(portal("policy.html"), toolButton("转到").Owner.Items.OfType<ToolStripTextBox>().Single().Text);
+            ToolStripTextBox address = toolButton("转到").Owner.Items.OfType<ToolStripTextBox>().Single();
+            Assert.Equal(portal("policy.html"), address.Text);
+            Assert.True(address.TextBox.Width > 100 && address.TextBox.Right <= toolButton("转到").Bounds.Left);
 
             ((IWebOperation)tab).GoBack();
             Assert.True(TestSettings.PumpUntil(() => document() != null && document().url == portal("login.html")));
             Assert.False(toolButton("后退").Enabled);
             Assert.True(toolButton("前进").Enabled);
+
+            address.Text = portal("policy.html");
+            toolButton("转到").PerformClick();
+            Assert.True(TestSettings.PumpUntil(() => document() != null && document().url == portal("policy.html")));
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace InsuranceBrowserLib
         private readonly ToolStripButton btnBack;
         private readonly ToolStripButton btnForward;
         private readonly ToolStripButton btnSubmitAll = new ToolStripButton("批量上传") { Visible = false };
-        private readonly ToolStripTextBox tbAddress = new ToolStripTextBox { AutoSize = false, Size = new Size(420, 25) };
+        private readonly ToolStripTextBox tbAddress = new ToolStripTextBox { TextBox = { MinimumSize = new Size(420, 0) } };
 
         /// <param name="args">第一个标签的地址</param>
         public MainForm(string args)
