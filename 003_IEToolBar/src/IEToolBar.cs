@@ -447,7 +447,7 @@ namespace IEToolBar
                 if (rs == DialogResult.Cancel)
                     return false;
 
-                string path = InsuranceHelper.Util.Path.GetDllPath() + "\\InsuranceClientX.exe";
+                string path = System.IO.Path.Combine(InsuranceHelper.Util.Path.GetDllPath(), "InsuranceClientX.exe");
                 if (File.Exists(path))
                 {
                     Process.Start(path);
@@ -519,6 +519,7 @@ namespace IEToolBar
                 toolBar.Visible = false;
                 toolBar.Visible = true;
             }
+            toolBar.PerformLayout();
         }
 
 
@@ -569,7 +570,7 @@ namespace IEToolBar
             Process[] pro = Process.GetProcessesByName("InsuranceClientX");
             if (pro.Length == 0)
             {
-                string path = InsuranceHelper.Util.Path.GetDllPath() + "\\InsuranceClientX.exe";
+                string path = System.IO.Path.Combine(InsuranceHelper.Util.Path.GetDllPath(), "InsuranceClientX.exe");
                 if (File.Exists(path))
                 {
                     Process.Start(path);

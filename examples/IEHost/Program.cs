@@ -13,6 +13,8 @@ namespace IEHost
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // the band starts rundll32.exe by name: Mono finds a managed one in the working directory
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Form ie = new Form { Text = "Internet Explorer", ClientSize = new Size(1100, 720), StartPosition = FormStartPosition.CenterScreen };
             AxWebBrowser browser = new AxWebBrowser { Dock = DockStyle.Fill };
             IEToolBar.IEToolBar band = new IEToolBar.IEToolBar { Dock = DockStyle.Top, Height = 64 };
