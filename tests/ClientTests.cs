@@ -59,6 +59,11 @@ namespace InsuranceTests
             Assert.Equal("登录失败：用户名或密码错误", login.Controls["lbStatus"].Text);
             Assert.True(login.Visible);
             login.Close();
+
+            MyApplication.Port = "1";
+            login = showLogin("10001", "zhangsan", "123456");
+            Assert.True(TestSettings.PumpUntil(() => login.Controls["lbStatus"].Text.StartsWith("登录失败!建议检查网络")));
+            login.Close();
         }
 
         [Fact]

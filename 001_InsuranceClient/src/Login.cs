@@ -202,11 +202,12 @@ namespace InsuranceClient
         {
             try
             {
-                this.loginCompleted(e.Error, e.Result);
+                this.loginCompleted(e.Error, e.Error == null ? e.Result : null);
             }
             catch (Exception ex)
             {
-
+                lbStatus.Text = "登录失败：" + ex.Message;
+                lbStatus.ForeColor = Color.Red;
             }
 
         }
@@ -215,10 +216,12 @@ namespace InsuranceClient
         {
             try
             {
-                this.loginCompleted(e.Error, e.Result);
+                this.loginCompleted(e.Error, e.Error == null ? e.Result : null);
             }
             catch (Exception ex)
             {
+                lbStatus.Text = "登录失败：" + ex.Message;
+                lbStatus.ForeColor = Color.Red;
             }
         }
 
@@ -315,13 +318,13 @@ namespace InsuranceClient
                         if (ex is System.Net.WebException && ((System.Net.WebException)ex).Status == System.Net.WebExceptionStatus.NameResolutionFailure)
                         {
                             MessageBox.Show("名称解析程序服务无法解析主机名, 请检查网络或DNS是否异常", "提示");
-                            lbStatus.Text = "";
+                            this.BeginInvoke(new Action(() => lbStatus.Text = ""));
                             return;
                         }
                         else
                         {
                             MessageBox.Show("网络异常:" + ex.Message);
-                            lbStatus.Text = "";
+                            this.BeginInvoke(new Action(() => lbStatus.Text = ""));
                             return;
                         }
                     }
@@ -335,18 +338,18 @@ namespace InsuranceClient
                         if (ex is System.Net.WebException && ((System.Net.WebException)ex).Status == System.Net.WebExceptionStatus.NameResolutionFailure)
                         {
                             MessageBox.Show("DNS异常, 解析服务平台地址失败", "提示");
-                            lbStatus.Text = "";
+                            this.BeginInvoke(new Action(() => lbStatus.Text = ""));
                             return;
                         }
                         else
                         {
                             MessageBox.Show("访问不了服务平台: " + ex.Message, "提示");
-                            lbStatus.Text = "";
+                            this.BeginInvoke(new Action(() => lbStatus.Text = ""));
                             return;
                         }
                     };
                     MessageBox.Show("网络正常", "提示");
-                    lbStatus.Text = "";
+                    this.BeginInvoke(new Action(() => lbStatus.Text = ""));
                 }
             }));
             t.IsBackground = true;
