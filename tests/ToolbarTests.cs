@@ -133,6 +133,8 @@ namespace InsuranceTests
             Assert.Equal("secret9", MyApplication.Password_Getted);
             extension.Password("agent10", "");
             Assert.Equal("agent09", MyApplication.Username_Getted);
+            Assert.Contains("\"UserName\":\"agent01\"", extension.GetInfo("account"));
+            Assert.DoesNotContain("pw0001", extension.GetInfo("account"));
         }
 
         [Fact]

@@ -162,6 +162,7 @@ namespace InsuranceTests
             IExtension extension = tab;
             Assert.Contains("\"isLimit\":true", extension.GetInfo("account"));
             Assert.Contains("\"UserName\":\"agent01\"", extension.GetInfo("account"));
+            Assert.DoesNotContain("pw0001", extension.GetInfo("account"));
             extension.SetInfo("account", "1");
             Assert.Same(MyApplication.CurInsCompInfo.UserPwdList[1], MyApplication.CurInsCompInfo.AccountInfo);
             extension.SetInfo("account", "none");

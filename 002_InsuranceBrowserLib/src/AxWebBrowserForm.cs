@@ -542,7 +542,7 @@ namespace InsuranceBrowserLib
 
 
             //2、清除cookie
-            InternetSetOption(IntPtr.Zero, 0x51, IntPtr.Zero, 0);
+            InternetSetOption(IntPtr.Zero, INTERNET_OPTION_END_BROWSER_SESSION, IntPtr.Zero, 0);
         }
 
         /// <summary>
@@ -1036,7 +1036,7 @@ namespace InsuranceBrowserLib
                 if (comp.UserPwdList.Count == 0)
                     return null;
 
-                var obj = new { isLimit = !comp.IsLockInsurCompAccount, list = comp.UserPwdList };
+                var obj = new { isLimit = !comp.IsLockInsurCompAccount, list = comp.UserPwdList.ConvertAll(a => new { a.AccountID, a.AccountName, a.UserName, a.MacAddress }) };
                 string str = JsonConvert.SerializeObject(obj);
                 return str;
             }
@@ -1390,6 +1390,7 @@ namespace InsuranceBrowserLib
             this.Text = "IEWebBrowser";
             this.OnFormActive += new System.Action(this.IEWebBrowser_OnFormActive);
             this.Load += new System.EventHandler(this.IEWebBrowser_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CsExWBFrom_FormClosing);
             this.toolStripContainer.BottomToolStripPanel.ResumeLayout(false);
             this.toolStripContainer.BottomToolStripPanel.PerformLayout();
             this.toolStripContainer.ResumeLayout(false);

@@ -272,7 +272,7 @@ namespace IEToolBar
                 }
                 if (MyApplication.UserInfo != null)
                 {
-                    lbUser.Text = MyApplication.UserInfo.name + " _ " + MyApplication.CustomizeInfo.CompCode;
+                    lbUser.Text = MyApplication.UserInfo.name + " _ " + MyApplication.CustomizeInfo?.CompCode;
                 }
                 if (MyApplication.CustomizeInfo != null)
                 {
@@ -281,7 +281,7 @@ namespace IEToolBar
 
                 if (MyApplication.CurInsCompInfo != null)
                 {
-                    if (MyApplication.CustomizeInfo.DzControl)
+                    if (MyApplication.CustomizeInfo != null && MyApplication.CustomizeInfo.DzControl)
                     {
                         MyApplication.CustomizeInfo.MustYsNo = MyApplication.CurInsCompInfo.HasYsNo == "1";
                         MyApplication.CustomizeInfo.MustFpNo = MyApplication.CurInsCompInfo.HasFpNo == "1";
@@ -337,7 +337,7 @@ namespace IEToolBar
         {
 
             IntPtr insForeHandle = WcfServer.GetSevice().GetInsuranceBrowserHandle();
-            if (Handle != IntPtr.Zero)
+            if (insForeHandle != IntPtr.Zero)
             {
                 //切换界面显示
                 WindowsApi.ShowWindow(new IntPtr(Explorer.HWND), (int)ShowWindowCommands.ShowMinimized);
@@ -798,7 +798,7 @@ namespace IEToolBar
                     return null;
                 }
 
-                var a = new { isComboboxEnabled = !info.IsLockInsurCompAccount, accountList = info.UserPwdList };
+                var a = new { isComboboxEnabled = !info.IsLockInsurCompAccount, accountList = info.UserPwdList.ConvertAll(x => new { x.AccountID, x.AccountName, x.UserName, x.MacAddress }) };
                 string json = JsonConvert.SerializeObject(a);
                 return json;
             }

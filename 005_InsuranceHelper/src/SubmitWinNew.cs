@@ -142,7 +142,8 @@ namespace InsuranceHelper
                         errors.Add(error);
                     }
                 }
-                BeginInvoke(new Action(() => finish(errors)));
+                if (!IsDisposed)
+                    BeginInvoke(new Action(() => finish(errors)));
             });
             thread.IsBackground = true;
             thread.Start();
