@@ -25,19 +25,18 @@ namespace InsuranceTests
         [Fact]
         public void CheckProxyAsksNothingWhenTheProxyIsOffOrWorks()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+            // Mono shares one handle per key path, so a key held open here would be closed by CheckProxy.
+            try
             {
-                try
-                {
-                    key.SetValue("ProxyEnable", 0);
-                    Assert.True(IEProxySetting.CheckProxy("http://127.0.0.1:1/"));
-                    key.SetValue("ProxyEnable", 1);
-                    Assert.True(IEProxySetting.CheckProxy("http://127.0.0.1:" + backOffice.Port + "/portal/login.html"));
-                }
-                finally
-                {
+                Registry.SetValue("HKEY_CURRENT_USER\\" + Key, "ProxyEnable", 0);
+                Assert.True(IEProxySetting.CheckProxy("http://127.0.0.1:1/"));
+                Registry.SetValue("HKEY_CURRENT_USER\\" + Key, "ProxyEnable", 1);
+                Assert.True(IEProxySetting.CheckProxy("http://127.0.0.1:" + backOffice.Port + "/portal/login.html"));
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Key, true))
                     key.DeleteValue("ProxyEnable");
-                }
             }
         }
     }

@@ -32,6 +32,10 @@ namespace InsuranceTests
 
             File.Delete(file);
             Assert.Equal("", AppSettings.Instance.CompCode);
+
+            AppSettings.Instance.UserName = "zhang=san";
+            AppSettings.Instance.CompCode = "10001";
+            Assert.Equal("zhang=san", AppSettings.Instance.UserName);
         }
     }
 

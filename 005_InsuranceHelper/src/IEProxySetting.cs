@@ -29,7 +29,7 @@ namespace InsuranceClient
         public static bool SetProxy(string strProxy, string exceptions)
         {
           
-            isSetted = true;
+            isSetted = strProxy != null;
             isChange = true;
 
             InternetPerConnOptionList list;
@@ -74,9 +74,11 @@ namespace InsuranceClient
             {
                 num2 = Marshal.GetLastWin32Error();
             }
-            // Both buffers are freed before any throw, so they are released on failure too.
+            // All buffers are freed before any throw, so they are released on failure too.
             Marshal.FreeCoTaskMem(optionPtr);
             Marshal.FreeCoTaskMem(ptr);
+            for (int i = 1; i < options.Length; i++)
+                Marshal.FreeHGlobal(options[i].m_Value.m_StringPtr);
             if (num2 > 0)
             {
                 throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
@@ -107,6 +109,7 @@ namespace InsuranceClient
                 }
              
             }
+            registry1.Close();
         }
 
         public static void RestoreProxy()
@@ -154,6 +157,7 @@ namespace InsuranceClient
                 }
 
             }
+            registry1.Close();
             // The probe runs only when the proxy is on. Any exception within the 2-second timeout
             // counts as the proxy being unusable. True means it is usable or was dropped; false
             // means the user kept it.
@@ -163,7 +167,7 @@ namespace InsuranceClient
                 {
                     var httpRequest = System.Net.WebRequest.Create(url);
                     httpRequest.Timeout=2000;
-                    httpRequest.GetResponse();
+                    httpRequest.GetResponse().Close();
                 }
                 catch 
                 {
@@ -194,6 +198,7 @@ namespace InsuranceClient
                 // The cast requires a DWORD value. Any exception is swallowed and the prompt is
                 // skipped.
                 enable = (int)registry1.GetValue("ProxyEnable");
+                registry1.Close();
                 if (enable == 1)
                 {
                     var result = System.Windows.Forms.MessageBox.Show("检测到系统设置了VPN代理, 是否取消代理?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);

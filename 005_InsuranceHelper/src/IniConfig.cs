@@ -25,27 +25,28 @@ namespace InsuranceClient
                 StreamWriter sw = new StreamWriter(File.Create(fullFileName), Encoding.Default);
                 sw.Close();
             }
-            StreamReader sr = new StreamReader(fullFileName, Encoding.Default);
-            string line;
-            int count = 0;
-            while ((line = sr.ReadLine()) != null)
+            using (StreamReader sr = new StreamReader(fullFileName, Encoding.Default))
             {
-                if (line.StartsWith(";") || string.IsNullOrEmpty(line))
+                string line;
+                int count = 0;
+                while ((line = sr.ReadLine()) != null)
                 {
-                    this.configData.Add(";" + count++,line);
-                    continue;
-                }
-                // Only the text between the first and second '=' is kept, so "a=b=c" gives key "a"
-                // and value "b". A repeated key makes Add throw.
-                string[] keyValue = line.Split(new char[] { '=' });
-                if (keyValue.Length >= 2)
-                    configData.Add(keyValue[0], keyValue[1]);
-                else
-                {
-                    this.configData.Add(";" + count++, line);
+                    if (line.StartsWith(";") || string.IsNullOrEmpty(line))
+                    {
+                        this.configData.Add(";" + count++,line);
+                        continue;
+                    }
+                    // The key ends at the first '=', so "a=b=c" gives key "a" and value "b=c". A repeated
+                    // key makes Add throw.
+                    string[] keyValue = line.Split(new char[] { '=' }, 2);
+                    if (keyValue.Length >= 2)
+                        configData.Add(keyValue[0], keyValue[1]);
+                    else
+                    {
+                        this.configData.Add(";" + count++, line);
+                    }
                 }
             }
-            sr.Close();
 
         }
 
