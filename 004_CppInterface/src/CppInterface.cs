@@ -22,6 +22,7 @@ namespace CppInterface
             InsuranceBrowserLib.MainForm form = new InsuranceBrowserLib.MainForm(agrs);
             // ShowDialog blocks the native caller until the window closes.
             form.ShowDialog();
+            form.Dispose();
         }
     }
 }
