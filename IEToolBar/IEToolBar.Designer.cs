@@ -227,7 +227,7 @@ namespace IEToolBar
             this.btnRunScript.Size = new System.Drawing.Size(149, 22);
             this.btnRunScript.Text = "运行脚本";
             this.btnRunScript.Visible = false;
-            this.btnRunScript.Click += new System.EventHandler(this.testToolStripMenuItem_Click);
+            this.btnRunScript.Click += new System.EventHandler(this.btnRunScript_Click);
             // 
             // toolStrip
             // 

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Runtime.InteropServices.Expando;
 using mshtml;
 using InsuranceHelper.NativeMethods;
-using IETollBar;
 using ProxySetting = InsuranceClient.IEProxySetting;
 
 namespace IEToolBar
@@ -72,7 +71,7 @@ namespace IEToolBar
                         SubmitHelper.AddButton(document);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
 
                 }
@@ -145,14 +144,14 @@ namespace IEToolBar
             sub.Show();
         }
 
-        public void OpenURL(string s, string string1, string string2) {
+        public void OpenURL(string page, string comCode, string operatorCode) {
             String url = "";
-            if (s.Contains("1"))
+            if (page.Contains("1"))
             {
                 url =
                     "http://203.0.113.10:7001/bpc/collection/colltransact/payment-list.html?loginComcode=0000000000&operatorCode=000000000000000000&systemCode=Prpall&operatorName=";
             }
-            if (s.Contains("2"))
+            if (page.Contains("2"))
             {
                 url =
                     "http://203.0.113.10:7001/bpc/collection/colltransact/receipt-terrace-pay.html?pageInsertType=access&loginComcode=0000000000&operatorCode=000000000000000000&systemCode=Prpall&operatorName=&certiNoList=";
@@ -214,7 +213,7 @@ namespace IEToolBar
                         SubmitHelper.AddButton(document);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
 
                 }
@@ -311,7 +310,7 @@ namespace IEToolBar
             }
             catch (Exception e)
             {
-                DialogResult rs = MessageBox.Show(e.Message + "\r\n请重启浏览器再试!", "连接错误", MessageBoxButtons.YesNo);
+                MessageBox.Show(e.Message + "\r\n请重启浏览器再试!", "连接错误", MessageBoxButtons.YesNo);
             }
         }
         #region 工具条按钮点击事件 共同的方法出来
@@ -344,11 +343,11 @@ namespace IEToolBar
                 WindowsApi.ShowWindow(insForeHandle, (int)ShowWindowCommands.Maximize);
                 //发消息进去通知IEToolbarX 把右上角的标志位显示
 
-                WindowsApi.COPYDATASTRUCT cds2;
-                cds2.dwData = (IntPtr)0;
-                cds2.lpData = null;
-                cds2.cData = 0;
-                WindowsApi.SendMessage(insForeHandle, WindowsApi.WM_COPYDATA, 0, ref cds2);
+                WindowsApi.COPYDATASTRUCT cds;
+                cds.dwData = IntPtr.Zero;
+                cds.lpData = null;
+                cds.cData = 0;
+                WindowsApi.SendMessage(insForeHandle, WindowsApi.WM_COPYDATA, 0, ref cds);
             }
         }
 
@@ -393,7 +392,7 @@ namespace IEToolBar
                 try
                 {
                     Uri uri = new Uri((document as DispHTMLDocument).url);
-                    selectWin.Host = uri.Host + ":" + uri.Port.ToString();
+                    selectWin.Host = uri.Host + ":" + uri.Port;
                 }
                 catch { 
                 }
@@ -496,7 +495,6 @@ namespace IEToolBar
                 }
             }
 
-            int tempWidth = btnSubmit_All.Width;
             int remain = toolBar.Width - allControlWidth - 1;
 
             if (!btnSubmit_All.Visible)
@@ -583,7 +581,7 @@ namespace IEToolBar
             }
         }
 
-        private void testToolStripMenuItem_Click(object sender, EventArgs e)
+        private void btnRunScript_Click(object sender, EventArgs e)
         {
             String path = "D:\\script\\script.js";
 
@@ -798,11 +796,10 @@ namespace IEToolBar
                     return null;
                 }
 
-                var a = new { isComboboxEnabled = !info.IsLockInsurCompAccount, accountList = info.UserPwdList.ConvertAll(x => new { x.AccountID, x.AccountName, x.UserName, x.MacAddress }) };
-                string json = JsonConvert.SerializeObject(a);
-                return json;
+                var accounts = new { isComboboxEnabled = !info.IsLockInsurCompAccount, accountList = info.UserPwdList.ConvertAll(x => new { x.AccountID, x.AccountName, x.UserName, x.MacAddress }) };
+                return JsonConvert.SerializeObject(accounts);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return null;
             }
@@ -824,20 +821,20 @@ namespace IEToolBar
         public void getInsFeeRules()
         {
         }
-        public void SavePricePA(string json, string clientCod)
+        public void SavePricePA(string json, string clientCode)
         {
-            InsuranceHelper.webReferences.CompClientServiceImplService d = new InsuranceHelper.webReferences.CompClientServiceImplService();
-            d.Proxy = new WebProxy();
-            d.Url = MyApplication.CustomizeInfo.ServerUrl;
-            bool flag= d.saveVoteInfo(MyApplication.CustomizeInfo.CompCode, MyApplication.UserInfo.manId.ToString(), json);
+            InsuranceHelper.webReferences.CompClientServiceImplService service = new InsuranceHelper.webReferences.CompClientServiceImplService();
+            service.Proxy = new WebProxy();
+            service.Url = MyApplication.CustomizeInfo.ServerUrl;
+            service.saveVoteInfo(MyApplication.CustomizeInfo.CompCode, MyApplication.UserInfo.manId.ToString(), json);
         }
 
         #region IExtension2
         void IExtension.SaveTelForHAB2B(string tel, string carNo)
         {
-            InsuranceHelper.webReferences.CompClientServiceImplService d = new InsuranceHelper.webReferences.CompClientServiceImplService();
-            d.Proxy = new WebProxy();
-            d.Url = MyApplication.CustomizeInfo.ServerUrl;
+            InsuranceHelper.webReferences.CompClientServiceImplService service = new InsuranceHelper.webReferences.CompClientServiceImplService();
+            service.Proxy = new WebProxy();
+            service.Url = MyApplication.CustomizeInfo.ServerUrl;
             Console.WriteLine(tel + carNo);
         }
 

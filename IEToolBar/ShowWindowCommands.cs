@@ -1,4 +1,4 @@
-namespace IETollBar
+namespace IEToolBar
 {
     /// <summary>
     /// ShowWindow 的显示方式
