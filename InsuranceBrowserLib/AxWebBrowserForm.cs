@@ -87,12 +87,12 @@ namespace InsuranceBrowserLib
         }
 
 
-        private void IEWebBrowser_Load(object sender, EventArgs e)
+        private void AxWebBrowserForm_Load(object sender, EventArgs e)
         {
             initWeb(url);
         }
 
-        private void CsExWBFrom_FormClosing(object sender, FormClosingEventArgs e)
+        private void AxWebBrowserForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (sub != null && !sub.IsDisposed)
             {
@@ -109,7 +109,7 @@ namespace InsuranceBrowserLib
         void initWeb(string url = null)
         {
             // 
-            // CsExWB
+            // webBrowser
             // 
             webBrowser.HandleCreated += WebBrowser_HandleCreated;
             webBrowser.NewWindow3 += new DWebBrowserEvents2_NewWindow3EventHandler(WebBrowser_NewWindow3);
@@ -300,7 +300,7 @@ namespace InsuranceBrowserLib
             return true;
         }
 
-        private void IEWebBrowser_OnFormActive()
+        private void AxWebBrowserForm_OnFormActive()
         {
             if (mainForm == null)
                 this.mainForm = this.MdiForm as MainForm;
@@ -429,7 +429,6 @@ namespace InsuranceBrowserLib
                 return;
             string clientCode = InsuranceHelper.MyApplication.CurInsCompInfo.ClientCode;
             string deptNo = InsuranceHelper.MySelect_Dept.Select_Dept;
-            HTMLDocument doc = (HTMLDocument)webBrowser.Document;
 
             switch (clientCode)
             {
@@ -455,7 +454,7 @@ namespace InsuranceBrowserLib
                 case "tp":
                     if (selectWin != null && !selectWin.IsDisposed)
                     {
-                        InsuranceHelper.WindowsApi.ShowWindow(selectWin.Handle, 1);
+                        InsuranceHelper.WindowsApi.ShowWindow(selectWin.Handle, (int)InsuranceHelper.WindowsApi.ShowCommands.SW_SHOWNORMAL);
 
                         InsuranceHelper.WindowsApi.SetForegroundWindow(selectWin.Handle);
                     }
@@ -481,7 +480,7 @@ namespace InsuranceBrowserLib
                 default:
                     if (sub != null && !sub.IsDisposed)
                     {
-                        InsuranceHelper.WindowsApi.ShowWindow(sub.Handle, 1);
+                        InsuranceHelper.WindowsApi.ShowWindow(sub.Handle, (int)InsuranceHelper.WindowsApi.ShowCommands.SW_SHOWNORMAL);
                         return;
                     }
                     sub = new InsuranceHelper.SubmitWinNew();
@@ -509,7 +508,7 @@ namespace InsuranceBrowserLib
             {
                 if (sub != null && !sub.IsDisposed)
                 {
-                    InsuranceHelper.WindowsApi.ShowWindow(sub.Handle, 1);
+                    InsuranceHelper.WindowsApi.ShowWindow(sub.Handle, (int)InsuranceHelper.WindowsApi.ShowCommands.SW_SHOWNORMAL);
                     return;
                 }
                 sub = new InsuranceHelper.SubmitWinNew();
@@ -693,13 +692,13 @@ namespace InsuranceBrowserLib
                 return;
             }
             StreamReader reader = new StreamReader(path);
-            var thixurl = reader.ReadToEnd();
+            var script = reader.ReadToEnd();
 
             reader.Close();
 
             HTMLDocument doc = (HTMLDocument)webBrowser.Document;
             IHTMLWindow2 win = doc.parentWindow as IHTMLWindow2;
-            var aaa = win.execScript(thixurl, "Javascript");
+            win.execScript(script, "Javascript");
 
 
         }
@@ -741,7 +740,6 @@ namespace InsuranceBrowserLib
         protected void ShowLayer()
         {
             isLoading = true;
-            Control obj = this;
             int alpha = 125;
             bool showLoadingImage = true;
             this.Invoke(new Action(() =>
@@ -750,7 +748,7 @@ namespace InsuranceBrowserLib
                 {
                     m_OpaqueLayer = new OpaqueLayer(alpha, showLoadingImage);
 
-                    obj.Controls.Add(m_OpaqueLayer);
+                    this.Controls.Add(m_OpaqueLayer);
                     m_OpaqueLayer.Dock = DockStyle.Fill;
                     m_OpaqueLayer.BringToFront();
                 }
@@ -821,7 +819,7 @@ namespace InsuranceBrowserLib
                         System.Threading.Thread.Sleep(time);
                         HideLayer();
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         HideLayer();
                     }
@@ -906,7 +904,7 @@ namespace InsuranceBrowserLib
                         System.Threading.Thread.Sleep(time);
                         HideLayer();
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         HideLayer();
                     }
@@ -942,17 +940,17 @@ namespace InsuranceBrowserLib
                 sub.Show(this.ParentForm);
             }
         }
-        void InsuranceHelper.NativeMethods.IExtension.OpenURL(string s, string string1, string string2)
+        void InsuranceHelper.NativeMethods.IExtension.OpenURL(string page, string comCode, string operatorCode)
         {
 
             string url = "";
-            if (s.Contains("1"))
+            if (page.Contains("1"))
             {
-                url = "http://203.0.113.48:7001/bpc/collection/colltransact/payment-list.html?loginComcode=" + Uri.EscapeDataString(string1 ?? "") + "&operatorCode=" + Uri.EscapeDataString(string2 ?? "") + "&systemCode=Prpall&operatorName=";
+                url = "http://203.0.113.48:7001/bpc/collection/colltransact/payment-list.html?loginComcode=" + Uri.EscapeDataString(comCode ?? "") + "&operatorCode=" + Uri.EscapeDataString(operatorCode ?? "") + "&systemCode=Prpall&operatorName=";
             }
-            if (s.Contains("2"))
+            if (page.Contains("2"))
             {
-                url = "http://203.0.113.48:7001/bpc/collection/colltransact/receipt-terrace-pay.html?pageInsertType=access&loginComcode=" + Uri.EscapeDataString(string1 ?? "") + "&operatorCode=" + Uri.EscapeDataString(string2 ?? "") + "&systemCode=Prpall&operatorName=&certiNoList=";
+                url = "http://203.0.113.48:7001/bpc/collection/colltransact/receipt-terrace-pay.html?pageInsertType=access&loginComcode=" + Uri.EscapeDataString(comCode ?? "") + "&operatorCode=" + Uri.EscapeDataString(operatorCode ?? "") + "&systemCode=Prpall&operatorName=&certiNoList=";
             }
             System.Diagnostics.Process.Start(url);
 
@@ -1037,8 +1035,7 @@ namespace InsuranceBrowserLib
                     return null;
 
                 var obj = new { isLimit = !comp.IsLockInsurCompAccount, list = comp.UserPwdList.ConvertAll(a => new { a.AccountID, a.AccountName, a.UserName, a.MacAddress }) };
-                string str = JsonConvert.SerializeObject(obj);
-                return str;
+                return JsonConvert.SerializeObject(obj);
             }
             catch (Exception)
             {
@@ -1093,7 +1090,7 @@ namespace InsuranceBrowserLib
         //v Implements the managed version of IOleClientSite.
         int IOleClientSite.RequestNewObjectLayout()
         {
-            return (int)NativeMethods.Constants.E_NOTIMPL;
+            return NativeMethods.Constants.E_NOTIMPL;
         }
 
 
@@ -1104,13 +1101,13 @@ namespace InsuranceBrowserLib
         {
             lpResult = 0;
             MessageBox.Show(msgText, "MyCustomWebBrowser");
-            return (uint)NativeMethods.Constants.S_OK;
+            return NativeMethods.Constants.S_OK;
         }
 
         //v  Implements the managed version of IDocHostUIHandler.ShowHelp.
         public uint ShowHelp(IntPtr hwnd, string pszHelpFile, uint uCommand, uint dwData, tagPOINT ptMouse, object pDispatchObjectHit)
         {
-            return (uint)NativeMethods.Constants.S_FALSE;
+            return NativeMethods.Constants.S_FALSE;
         }
 
         //v  Implements the managed version of IDocHostUIHandler.ShowContextMenu.
@@ -1205,14 +1202,14 @@ namespace InsuranceBrowserLib
         int IDocHostUIHandler.GetExternal(out object ppDispatch)
         {
             ppDispatch = null;
-            return (int)NativeMethods.Constants.E_NOTIMPL;
+            return NativeMethods.Constants.E_NOTIMPL;
         }
 
         //v Implements the managed version of IDocHostUIHandler.TranslateUrl
         int IDocHostUIHandler.TranslateUrl(uint dwTranslate, string strURLIn, out string pstrURLOut)
         {
             pstrURLOut = null;
-            return (int)NativeMethods.Constants.E_NOTIMPL;
+            return NativeMethods.Constants.E_NOTIMPL;
         }
 
         //v  Implements the managed version of IDocHostUIHandler.FilterDataObject.
@@ -1220,7 +1217,7 @@ namespace InsuranceBrowserLib
                        out System.Runtime.InteropServices.ComTypes.IDataObject ppDORet)
         {
             ppDORet = null;
-            return (int)NativeMethods.Constants.E_NOTIMPL;
+            return NativeMethods.Constants.E_NOTIMPL;
         }
 
         //Implements the unmanage version of IOleCommandTarget.QueryStatus
@@ -1229,7 +1226,7 @@ namespace InsuranceBrowserLib
         {
             int r = unchecked((int)0x80040104);
             if ((int)OLECMDID.OLECMDID_SHOWSCRIPTERROR == (int)prgCmds.cmdID)
-                return (int)Constants.S_OK;
+                return Constants.S_OK;
             return r;
         }
 
@@ -1237,9 +1234,8 @@ namespace InsuranceBrowserLib
         int IOleCommandTarget.Exec(IntPtr pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
         {
             int r = unchecked((int)0x80040104);
-            int s = (int)Constants.S_OK;
             if ((int)OLECMDID.OLECMDID_SHOWSCRIPTERROR == (int)nCmdID)
-                return s;
+                return Constants.S_OK;
             return r;
         }
         #endregion
@@ -1272,8 +1268,7 @@ namespace InsuranceBrowserLib
         }
         public string GetUrl()
         {
-            string url = webBrowser.LocationURL;
-            return url;
+            return webBrowser.LocationURL;
         }
 
         void IWebOperation.getInsFeeRules()
@@ -1287,8 +1282,7 @@ namespace InsuranceBrowserLib
 
         string IWebOperation.GetUrl()
         {
-            string url = webBrowser.LocationURL;
-            return url;
+            return webBrowser.LocationURL;
         }
 
         #region Windows 窗体设计器生成的代码
@@ -1388,9 +1382,9 @@ namespace InsuranceBrowserLib
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "AxWebBrowserForm";
             this.Text = "IEWebBrowser";
-            this.OnFormActive += new System.Action(this.IEWebBrowser_OnFormActive);
-            this.Load += new System.EventHandler(this.IEWebBrowser_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CsExWBFrom_FormClosing);
+            this.OnFormActive += new System.Action(this.AxWebBrowserForm_OnFormActive);
+            this.Load += new System.EventHandler(this.AxWebBrowserForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AxWebBrowserForm_FormClosing);
             this.toolStripContainer.BottomToolStripPanel.ResumeLayout(false);
             this.toolStripContainer.BottomToolStripPanel.PerformLayout();
             this.toolStripContainer.ResumeLayout(false);

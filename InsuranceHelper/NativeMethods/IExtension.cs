@@ -13,7 +13,7 @@ namespace InsuranceHelper.NativeMethods
         void Submit(string tbdNo, string bdNo, string insType);
         void Submit2(string tbdNo, string bdNo, string insType, string ysNo);
         void SubmitHasData(string data);
-        void OpenURL(string s, string string1, string string2);
+        void OpenURL(string page, string comCode, string operatorCode);
         void Password(string user, string pwd);
         void Save_Use_Pwd(string user, string pwd, string pin);
         void SavePrice(string json);
