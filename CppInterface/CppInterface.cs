@@ -10,16 +10,16 @@ namespace CppInterface
     public interface ICsharp
     {
         [System.Runtime.InteropServices.DispId(1)]
-        void RunCSharp(string agrs);
+        void RunCSharp(string args);
     }
 
     [System.Runtime.InteropServices.Guid("32482889-93AA-4EDA-8FD7-79877EF6F022")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class Csharp : ICsharp
     {
-        public void RunCSharp(string agrs)
+        public void RunCSharp(string args)
         {
-            InsuranceBrowserLib.MainForm form = new InsuranceBrowserLib.MainForm(agrs);
+            InsuranceBrowserLib.MainForm form = new InsuranceBrowserLib.MainForm(args);
             // ShowDialog blocks the native caller until the window closes.
             form.ShowDialog();
             form.Dispose();

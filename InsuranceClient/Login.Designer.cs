@@ -87,8 +87,8 @@ namespace InsuranceClient
             this.pbClose.TabIndex = 21;
             this.pbClose.TabStop = false;
             this.pbClose.Click += new System.EventHandler(this.pbClose_Click);
-            this.pbClose.MouseEnter += new System.EventHandler(this.pictureBox1_MouseEnter);
-            this.pbClose.MouseLeave += new System.EventHandler(this.pictureBox1_MouseLeave);
+            this.pbClose.MouseEnter += new System.EventHandler(this.pbClose_MouseEnter);
+            this.pbClose.MouseLeave += new System.EventHandler(this.pbClose_MouseLeave);
             // 
             // tbUserName
             // 
@@ -133,7 +133,7 @@ namespace InsuranceClient
             this.btnLogin.TabIndex = 24;
             this.btnLogin.Text = "登  录";
             this.btnLogin.UseVisualStyleBackColor = true;
-            this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click_1);
+            this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
             // 
             // pbDrop
             // 
@@ -147,8 +147,8 @@ namespace InsuranceClient
             this.pbDrop.TabIndex = 21;
             this.pbDrop.TabStop = false;
             this.pbDrop.Click += new System.EventHandler(this.pbDrop_Click);
-            this.pbDrop.MouseEnter += new System.EventHandler(this.pictureBox2_MouseEnter);
-            this.pbDrop.MouseLeave += new System.EventHandler(this.pictureBox2_MouseLeave);
+            this.pbDrop.MouseEnter += new System.EventHandler(this.pbDrop_MouseEnter);
+            this.pbDrop.MouseLeave += new System.EventHandler(this.pbDrop_MouseLeave);
             // 
             // contextMenuStrip
             // 

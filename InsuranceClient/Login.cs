@@ -40,7 +40,7 @@ namespace InsuranceClient
             //设置无代理
             compClientServiceImplService.Proxy = new System.Net.WebProxy();
             compClientServiceImplService.loginCompleted += new loginCompletedEventHandler(Ws_loginCompleted);
-            compClientServiceImplService.findloginCompleted += new findloginCompletedEventHandler(Ws_findLoginoginCompleted);
+            compClientServiceImplService.findloginCompleted += new findloginCompletedEventHandler(Ws_findloginCompleted);
             compClientServiceImplService.getCompAndChannelInfoCompleted += new getCompAndChannelInfoCompletedEventHandler(Ws_getCompAndChannelInfoCompleted);
 
             this.tbCompCode.Text = AppSettings.Instance.CompCode;
@@ -146,9 +146,8 @@ namespace InsuranceClient
             }
             if (commonResponse.reposecode == 1)
             {
-                string responseString = commonResponse.data;
                 // 获取登录信息
-                ManInfo manInfo = JsonConvert.DeserializeObject(responseString, typeof(ManInfo)) as ManInfo;
+                ManInfo manInfo = JsonConvert.DeserializeObject<ManInfo>(commonResponse.data);
                 manInfo.password = this.tbPassword.Text;
 
                 MyClient.UserInfo = manInfo;
@@ -212,7 +211,7 @@ namespace InsuranceClient
 
         }
 
-        private void Ws_findLoginoginCompleted(object sender, findloginCompletedEventArgs e)
+        private void Ws_findloginCompleted(object sender, findloginCompletedEventArgs e)
         {
             try
             {
@@ -240,15 +239,14 @@ namespace InsuranceClient
 
                 this.BeginInvoke(new Action(() =>
                 {
-                    lbStatus.Text = "获取保险公司数据失败: " + (e.Error as Exception).Message;
+                    lbStatus.Text = "获取保险公司数据失败: " + e.Error.Message;
                     lbStatus.ForeColor = Color.Red;
                 }));
                 return;
             }
 
             // 缓存保险公司数据
-            compAndChannelResponse[] responseChannel = e.Result;
-            MyClient.MainInfoForIE = responseChannel;
+            MyClient.MainInfoForIE = e.Result;
             this.Invoke(new Action(() =>
             {
                 this.DialogResult = DialogResult.OK;
@@ -271,27 +269,27 @@ namespace InsuranceClient
             this.Close();
         }
 
-        private void pictureBox1_MouseEnter(object sender, EventArgs e)
+        private void pbClose_MouseEnter(object sender, EventArgs e)
         {
             pbClose.BackgroundImage = Properties.Resources.close_bt_red;
         }
 
-        private void pictureBox1_MouseLeave(object sender, EventArgs e)
+        private void pbClose_MouseLeave(object sender, EventArgs e)
         {
             pbClose.BackgroundImage = Properties.Resources.close_bt;
         }
 
-        private void btnLogin_Click_1(object sender, EventArgs e)
+        private void btnLogin_Click(object sender, EventArgs e)
         {
             login();
         }
 
-        private void pictureBox2_MouseEnter(object sender, EventArgs e)
+        private void pbDrop_MouseEnter(object sender, EventArgs e)
         {
             pbDrop.BackgroundImage = Properties.Resources.more_hover;
         }
 
-        private void pictureBox2_MouseLeave(object sender, EventArgs e)
+        private void pbDrop_MouseLeave(object sender, EventArgs e)
         {
             pbDrop.BackgroundImage = Properties.Resources.more_normal;
         }
@@ -370,7 +368,7 @@ namespace InsuranceClient
         private void btnServerSetting_Click(object sender, EventArgs e)
         {
             UI.ServerSettings win = new UI.ServerSettings();
-            var dr = win.ShowDialog();
+            win.ShowDialog();
 
             string url = "http://" + MyClient.IP + ":" + MyClient.Port + "/" + MyClient.ProgramName + "/webservice/comp?wsdl";
             this.compClientServiceImplService.Url = url;
