@@ -32,8 +32,7 @@ namespace InsuranceClient
             isSetted = strProxy != null;
             isChange = true;
 
-            InternetPerConnOptionList list;
-            list = new InternetPerConnOptionList();
+            InternetPerConnOptionList list = new InternetPerConnOptionList();
             // A null proxy sends only the flags and ignores any exceptions. A proxy alone sends 2
             // options, and a proxy with a bypass list sends 3.
             int optionCount = (strProxy == null) ? 1 : (string.IsNullOrEmpty(exceptions) ? 2 : 3);
@@ -68,24 +67,24 @@ namespace InsuranceClient
             list.options = optionPtr;
             IntPtr ptr = Marshal.AllocCoTaskMem(list.dwSize);
             Marshal.StructureToPtr(list, ptr, false);
-            // num2 is -1 on success. On failure it becomes the last Win32 error.
-            int num2 = (NativeMethod.InternetSetOption(IntPtr.Zero, InternetOption.INTERNET_OPTION_PER_CONNECTION_OPTION, ptr, list.dwSize) ? -1 : 0);
-            if (num2 == 0)
+            // status is -1 on success. On failure it becomes the last Win32 error.
+            int status = NativeMethod.InternetSetOption(IntPtr.Zero, InternetOption.INTERNET_OPTION_PER_CONNECTION_OPTION, ptr, list.dwSize) ? -1 : 0;
+            if (status == 0)
             {
-                num2 = Marshal.GetLastWin32Error();
+                status = Marshal.GetLastWin32Error();
             }
             // All buffers are freed before any throw, so they are released on failure too.
             Marshal.FreeCoTaskMem(optionPtr);
             Marshal.FreeCoTaskMem(ptr);
             for (int i = 1; i < options.Length; i++)
                 Marshal.FreeHGlobal(options[i].m_Value.m_StringPtr);
-            if (num2 > 0)
+            if (status > 0)
             {
                 throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
             }
             // Returns true only on success. A failure that reports error code 0 returns false
             // instead of throwing.
-            return num2 < 0;
+            return status < 0;
         }
 
 
@@ -95,21 +94,21 @@ namespace InsuranceClient
         /// </summary>
         public static void GetOldProxy()
         {
-           RegistryKey registry1 =    Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
+           RegistryKey registry = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
             if (proxyEnable==0)
             {
-             proxyEnable = int.Parse(registry1.GetValue("ProxyEnable").ToString());
+             proxyEnable = int.Parse(registry.GetValue("ProxyEnable").ToString());
             }
             if (proxyServer == "")
             {
-                if (registry1.GetValue("ProxyServer")!=null)
+                if (registry.GetValue("ProxyServer")!=null)
                 {
-                    proxyServer = registry1.GetValue("ProxyServer").ToString();
+                    proxyServer = registry.GetValue("ProxyServer").ToString();
  
                 }
              
             }
-            registry1.Close();
+            registry.Close();
         }
 
         public static void RestoreProxy()
@@ -143,21 +142,21 @@ namespace InsuranceClient
             // changing the saved values.
             int proxyEnable = 0;
             string proxyServer = "";
-            RegistryKey registry1 = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
+            RegistryKey registry = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
             if (proxyEnable == 0)
             {
-                proxyEnable = int.Parse(registry1.GetValue("ProxyEnable").ToString());
+                proxyEnable = int.Parse(registry.GetValue("ProxyEnable").ToString());
             }
             if (proxyServer == "")
             {
-                if (registry1.GetValue("ProxyServer") != null)
+                if (registry.GetValue("ProxyServer") != null)
                 {
-                    proxyServer = registry1.GetValue("ProxyServer").ToString();
+                    proxyServer = registry.GetValue("ProxyServer").ToString();
 
                 }
 
             }
-            registry1.Close();
+            registry.Close();
             // The probe runs only when the proxy is on. Any exception within the 2-second timeout
             // counts as the proxy being unusable. True means it is usable or was dropped; false
             // means the user kept it.
@@ -194,11 +193,11 @@ namespace InsuranceClient
             try
             {
                 int enable = 0;
-                RegistryKey registry1 = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
+                RegistryKey registry = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
                 // The cast requires a DWORD value. Any exception is swallowed and the prompt is
                 // skipped.
-                enable = (int)registry1.GetValue("ProxyEnable");
-                registry1.Close();
+                enable = (int)registry.GetValue("ProxyEnable");
+                registry.Close();
                 if (enable == 1)
                 {
                     var result = System.Windows.Forms.MessageBox.Show("检测到系统设置了VPN代理, 是否取消代理?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);

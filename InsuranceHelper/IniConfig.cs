@@ -56,7 +56,7 @@ namespace InsuranceClient
                 return "";
             if (configData.ContainsKey(key))
             {
-                return configData[key].ToString();
+                return configData[key];
             }
             else
             {

@@ -29,7 +29,7 @@ namespace InsuranceHelper
         public static string Comp_MacAddr = "";
 
         public static Dictionary<string, string> WebBrowsers = new Dictionary<string, string>();
-        public static bool IsFisrt = false;                                 //用来判断开始进入自动报价
+        public static bool IsFirst = false;                                 //用来判断开始进入自动报价
 
         public static int IEProcessId = 0;
         public static int IEHWND = 0;
