@@ -157,16 +157,10 @@ namespace InsuranceHelper
                 {
                     if (DataFlags.DATA_TYPE_HTML.Equals(type))
                     {
-                        string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                        string curSybaodanNo = MyApplication.curSybaodanNo;
-                        string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                        result = BaoDanGetterTP.GetHtmlInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                        result = BaoDanGetterTP.GetHtmlInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                         return result;
                     }
-                    string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result = BaoDanGetterTP.GetDate(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                    result = BaoDanGetterTP.GetDate(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 else
@@ -194,10 +188,7 @@ namespace InsuranceHelper
             {
                 if (MyApplication.curSybaodanNo.Length > 0 || MyApplication.curJqxbandanNo.Length > 0)
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    return BaoDanGetterGSC.getBaoDanHtml4GSC(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    return BaoDanGetterGSC.getBaoDanHtml4GSC(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 }
                 return PageHtmlGetter.GetHtmlForGSC(doc);
             }
@@ -226,10 +217,7 @@ namespace InsuranceHelper
             {
                 if (MyApplication.curSybaodanNo.Length > 0 || MyApplication.curJqxbandanNo.Length > 0)
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    return BaoDanGetterYD.getBaoDanHtml4YD(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    return BaoDanGetterYD.getBaoDanHtml4YD(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 }
                 return PageHtmlGetter.GetHtmlFromFrames(doc);
             }
@@ -264,10 +252,7 @@ namespace InsuranceHelper
             {
                 if (MyApplication.curSybaodanNo.Length > 0 || MyApplication.curJqxbandanNo.Length > 0)
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    return BaoDanGetterZJ.getDetailInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    return BaoDanGetterZJ.getDetailInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 }
                 return PageHtmlGetter.GetHtmlFromFrames(doc);
             }
@@ -285,10 +270,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4JT(curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4JT(MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -308,10 +290,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4ASTP(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4ASTP(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -367,10 +346,7 @@ namespace InsuranceHelper
             string result = string.Empty;
             try
             {
-                string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                string curSybaodanNo = MyApplication.curSybaodanNo;
-                string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                result = BaoDanProcess.getBaoDanDetail4ZBTF(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                result = BaoDanProcess.getBaoDanDetail4ZBTF(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 return result;
             }
             catch (Exception ex)
@@ -392,10 +368,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4YA(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4YA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -410,10 +383,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string text2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4YA(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4YA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -456,10 +426,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4HA(curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4HA(MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -474,10 +441,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4HA(curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4HA(MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -500,10 +464,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4YC(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4YC(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -518,10 +479,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string text2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4YC(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4YC(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -544,10 +502,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4ZHLH(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4ZHLH(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -562,10 +517,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string text2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4ZHLH(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4ZHLH(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -601,10 +553,7 @@ namespace InsuranceHelper
             {
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4MA(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4MA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -616,10 +565,7 @@ namespace InsuranceHelper
             }
             try
             {
-                string text2 = MyApplication.curTouBaoDanNo;
-                string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                result = BaoDanProcess.getBaoDanDetail4MA(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                result = BaoDanProcess.getBaoDanDetail4MA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 return result;
             }
             catch (Exception ex2)
@@ -640,10 +586,7 @@ namespace InsuranceHelper
             {
                 if (MyApplication.curSybaodanNo.Length > 0 || MyApplication.curJqxbandanNo.Length > 0)
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    return BaoDanGetterYG.getDetailInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    return BaoDanGetterYG.getDetailInfo(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 }
                 return PageHtmlGetter.GetHtmlFromFrames(doc);
             }
@@ -657,10 +600,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4XD(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4XD(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -685,10 +625,7 @@ namespace InsuranceHelper
                 {
                     if (DataFlags.DATA_TYPE_HTML.Equals(type))
                     {
-                        string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                        string curSybaodanNo = MyApplication.curSybaodanNo;
-                        string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                        return BaoDanGetterBH.getBaoDanHtml4BH(BaoDanGetter.getCurCompanyHostAddr(doc.url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                        return BaoDanGetterBH.getBaoDanHtml4BH(BaoDanGetter.getCurCompanyHostAddr(doc.url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     }
                 }
                 else
@@ -715,10 +652,7 @@ namespace InsuranceHelper
                     string result = string.Empty;
                     try
                     {
-                        string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                        string curSybaodanNo = MyApplication.curSybaodanNo;
-                        string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                        result = BaoDanProcess.getBaoDanDetail4TS(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                        result = BaoDanProcess.getBaoDanDetail4TS(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                         return result;
                     }
                     catch (Exception ex)
@@ -796,10 +730,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4HH(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4HH(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -814,10 +745,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string text2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4HH(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4HH(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -837,10 +765,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string text = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4CA(BaoDanGetter.getCurCompanyHostAddr(url), text, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4CA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -855,10 +780,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string text2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4CA(BaoDanGetter.getCurCompanyHostAddr(url), text2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4CA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -887,10 +809,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4CT(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4CT(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -910,10 +829,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4FDCX(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4FDCX(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -933,10 +849,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4DB(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4DB(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -956,10 +869,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4TA(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4TA(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -979,10 +889,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4ZC(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4ZC(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1039,24 +946,21 @@ namespace InsuranceHelper
         {
             if (DataFlags.DATA_TYPE_DATA.Equals(type))
             {
-                string text = string.Empty;
+                string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    text = BaoDanProcess.getBaoDanDetail4GT(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
-                    if (text.Contains("非法用户") || text.Contains("该用户没有登陆"))
+                    result = BaoDanProcess.getBaoDanDetail4GT(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
+                    if (result.Contains("非法用户") || result.Contains("该用户没有登陆"))
                     {
                         MessageBox.Show("需要在后台设置国泰的登录用户和密码", "提示");
                     }
-                    return text;
+                    return result;
                 }
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex.StackTrace);
-                    text = "";
-                    return text;
+                    result = "";
+                    return result;
                 }
             }
             return string.Empty;
@@ -1072,10 +976,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4GY(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4GY(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1088,10 +989,7 @@ namespace InsuranceHelper
             string result2 = string.Empty;
             try
             {
-                string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                result2 = BaoDanProcess.getBaoDanDetail4GY(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                result2 = BaoDanProcess.getBaoDanDetail4GY(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                 return result2;
             }
             catch (Exception ex2)
@@ -1112,10 +1010,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanDetail4ZM(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanDetail4ZM(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1135,10 +1030,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4AC(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4AC(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1153,10 +1045,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4AC(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4AC(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -1179,10 +1068,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanDetail4AB(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanDetail4AB(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1205,10 +1091,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanDetail4TPY(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanDetail4TPY(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1231,10 +1114,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanDetail4CJ(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanDetail4CJ(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1254,10 +1134,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanProcess.getBaoDanHtml4ZL(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanProcess.getBaoDanHtml4ZL(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1272,10 +1149,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanProcess.getBaoDanDetail4ZL(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanProcess.getBaoDanDetail4ZL(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -1322,10 +1196,7 @@ namespace InsuranceHelper
                 string result = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo = MyApplication.curJqxbandanNo;
-                    result = BaoDanGetterHN.getBaoDanHtml4HN(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo, curSybaodanNo, curJqxbandanNo);
+                    result = BaoDanGetterHN.getBaoDanHtml4HN(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result;
                 }
                 catch (Exception ex)
@@ -1340,10 +1211,7 @@ namespace InsuranceHelper
                 string result2 = string.Empty;
                 try
                 {
-                    string curTouBaoDanNo2 = MyApplication.curTouBaoDanNo;
-                    string curSybaodanNo2 = MyApplication.curSybaodanNo;
-                    string curJqxbandanNo2 = MyApplication.curJqxbandanNo;
-                    result2 = BaoDanGetterHN.getBaoDanDetail4HN(BaoDanGetter.getCurCompanyHostAddr(url), curTouBaoDanNo2, curSybaodanNo2, curJqxbandanNo2);
+                    result2 = BaoDanGetterHN.getBaoDanDetail4HN(BaoDanGetter.getCurCompanyHostAddr(url), MyApplication.curTouBaoDanNo, MyApplication.curSybaodanNo, MyApplication.curJqxbandanNo);
                     return result2;
                 }
                 catch (Exception ex2)
@@ -1359,22 +1227,22 @@ namespace InsuranceHelper
         public static string getCurCompanyHostAddr(string url)
         {
             string result = "";
-            int num = url.IndexOf("//");
+            int schemeEnd = url.IndexOf("//");
             // Every "//" is masked so that the next IndexOf finds the first single slash after the
             // host, not the one in the scheme. Masking does not change string length, so positions
             // still match the original url.
             url = url.Replace("//", "--");
             // In "https:--a.b.com/x/y" this is 15, so the host length is 15 − 6 − 2 = 7, giving
             // "a.b.com".
-            int num2 = url.IndexOf("/");
+            int pathStart = url.IndexOf("/");
             // With no path slash, everything after the scheme is taken as the host.
-            if (num2 < 0)
+            if (pathStart < 0)
             {
-                result = url.Substring(num + 2);
+                result = url.Substring(schemeEnd + 2);
             }
             else
             {
-                result = url.Substring(num + 2, num2 - num - 2);
+                result = url.Substring(schemeEnd + 2, pathStart - schemeEnd - 2);
             }
             return result;
         }

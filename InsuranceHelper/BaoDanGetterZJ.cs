@@ -7,24 +7,22 @@ namespace InsuranceHelper
     {
         public static string getDetailInfo(string host, string toubandanNo, string syxbandanno, string jqxbandanno)
 		{
-			string text = "http://" + host + "/prpall/{0}/tbcbpg/UIPrPoEn{0}Show.jsp?BIZTYPE=POLICY&BizNo={1}&SHOWTYPE=SHOW";
-			bool flag = !string.IsNullOrEmpty(syxbandanno);
-			if (flag)
+			string url = "http://" + host + "/prpall/{0}/tbcbpg/UIPrPoEn{0}Show.jsp?BIZTYPE=POLICY&BizNo={1}&SHOWTYPE=SHOW";
+			if (!string.IsNullOrEmpty(syxbandanno))
 			{
 				// Characters 1 to 4 of the policy number fill both path segments, so the number
 				// needs at least five characters.
-				text = string.Format(text, syxbandanno.Substring(1, 4), syxbandanno);
+				url = string.Format(url, syxbandanno.Substring(1, 4), syxbandanno);
 			}
 			else
 			{
-				bool flag2 = !string.IsNullOrEmpty(jqxbandanno);
-				if (flag2)
+				if (!string.IsNullOrEmpty(jqxbandanno))
 				{
-					text = string.Format(text, jqxbandanno.Substring(1, 4), jqxbandanno);
+					url = string.Format(url, jqxbandanno.Substring(1, 4), jqxbandanno);
 				}
 			}
 			// This host's pages are decoded as GBK rather than UTF-8.
-			return HttpUtil.WebGet(text, "gbk");
+			return HttpUtil.WebGet(url, "gbk");
 		}
 
 		/// <summary>
