@@ -315,20 +315,20 @@ namespace InsuranceBrowserLib
         public InsuranceHelper.Database.BaoDanInfoExt GetBaoDanInfoExt()
         {
             InsuranceHelper.Database.BaoDanInfoExt info = new InsuranceHelper.Database.BaoDanInfoExt();
-            var obj = InsuranceHelper.MyApplication.CustomizeInfo;
+            var customize = InsuranceHelper.MyApplication.CustomizeInfo;
             var ins = InsuranceHelper.MyApplication.CurInsCompInfo;
 
-            info.compCode = obj.CompCode;
+            info.compCode = customize.CompCode;
 
-            var u = InsuranceHelper.MyApplication.UserInfo;
-            info.userId = u.manId;
-            info.userName = u.name;
-            info.deptId = u.deptId;
+            var user = InsuranceHelper.MyApplication.UserInfo;
+            info.userId = user.manId;
+            info.userName = user.name;
+            info.deptId = user.deptId;
 
-            info.qdyId = u.manId.ToString();
-            info.qdyName = u.name;
-            info.ddyId = u.manId.ToString();
-            info.ddyName = u.name;
+            info.qdyId = user.manId.ToString();
+            info.qdyName = user.name;
+            info.ddyId = user.manId.ToString();
+            info.ddyName = user.name;
 
             info.companyName = ins.CompName;
             info.companyId = ins.CompId;
@@ -596,7 +596,7 @@ namespace InsuranceBrowserLib
 
         private void runJS(string name)
         {
-            string str = @"
+            string script = @"
 !function () {
 
 
@@ -627,7 +627,7 @@ namespace InsuranceBrowserLib
 ";
             HTMLDocument doc = (HTMLDocument)webBrowser.Document;
             IHTMLWindow2 win = doc.parentWindow as IHTMLWindow2;
-            win.execScript(str, "Javascript");
+            win.execScript(script, "Javascript");
         }
 
 
@@ -1034,8 +1034,8 @@ namespace InsuranceBrowserLib
                 if (comp.UserPwdList.Count == 0)
                     return null;
 
-                var obj = new { isLimit = !comp.IsLockInsurCompAccount, list = comp.UserPwdList.ConvertAll(a => new { a.AccountID, a.AccountName, a.UserName, a.MacAddress }) };
-                return JsonConvert.SerializeObject(obj);
+                var accounts = new { isLimit = !comp.IsLockInsurCompAccount, list = comp.UserPwdList.ConvertAll(a => new { a.AccountID, a.AccountName, a.UserName, a.MacAddress }) };
+                return JsonConvert.SerializeObject(accounts);
             }
             catch (Exception)
             {
@@ -1055,39 +1055,39 @@ namespace InsuranceBrowserLib
 
         #region Com
 
-        //v Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.SaveObject()
         {
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.GetMoniker(uint dwAssign, uint dwWhichMoniker, out System.Runtime.InteropServices.ComTypes.IMoniker ppmk)
         {
             ppmk = null;
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.GetContainer(out IOleContainer ppContainer)
         {
             ppContainer = null;
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v  Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.ShowObject()
         {
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.OnShowWindow(bool fShow)
         {
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v Implements the managed version of IOleClientSite.
+        // Implements the managed version of IOleClientSite.
         int IOleClientSite.RequestNewObjectLayout()
         {
             return NativeMethods.Constants.E_NOTIMPL;
@@ -1095,7 +1095,7 @@ namespace InsuranceBrowserLib
 
 
 
-        //v Implements the managed version of IDocHostUIHandler.ShowMessage.
+        // Implements the managed version of IDocHostUIHandler.ShowMessage.
         public uint ShowMessage(IntPtr hwnd, string msgText, string msgCaption, uint dwType,
                                 string lpstrHelpFile, uint dwHelpContext, out int lpResult)
         {
@@ -1104,19 +1104,19 @@ namespace InsuranceBrowserLib
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.ShowHelp.
+        // Implements the managed version of IDocHostUIHandler.ShowHelp.
         public uint ShowHelp(IntPtr hwnd, string pszHelpFile, uint uCommand, uint dwData, tagPOINT ptMouse, object pDispatchObjectHit)
         {
             return NativeMethods.Constants.S_FALSE;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.ShowContextMenu.
+        // Implements the managed version of IDocHostUIHandler.ShowContextMenu.
         int IDocHostUIHandler.ShowContextMenu(uint dwID, ref tagPOINT pt, object pcmdtReserved, object pdispReserved)
         {
             return NativeMethods.Constants.S_FALSE;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.GetHostInfo.
+        // Implements the managed version of IDocHostUIHandler.GetHostInfo.
         int IDocHostUIHandler.GetHostInfo(ref DOCHOSTUIINFO info)
         {
 
@@ -1126,7 +1126,7 @@ namespace InsuranceBrowserLib
             return NativeMethods.Constants.S_OK;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.ShowUI.
+        // Implements the managed version of IDocHostUIHandler.ShowUI.
         [return: MarshalAs(UnmanagedType.I4)]
         int IDocHostUIHandler.ShowUI(
             [In, MarshalAs(UnmanagedType.I4)] int dwID,
@@ -1138,81 +1138,81 @@ namespace InsuranceBrowserLib
             return NativeMethods.Constants.S_OK;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.HideUI.
+        // Implements the managed version of IDocHostUIHandler.HideUI.
         int IDocHostUIHandler.HideUI()
         {
 
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.UpdateUI.
+        // Implements the managed version of IDocHostUIHandler.UpdateUI.
         int IDocHostUIHandler.UpdateUI()
         {
             return NativeMethods.Constants.S_OK;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.EnableModeless.
+        // Implements the managed version of IDocHostUIHandler.EnableModeless.
         int IDocHostUIHandler.EnableModeless(bool fEnable)
         {
             //Should not really need to do anything here
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.OnDocWindowActivate.
+        // Implements the managed version of IDocHostUIHandler.OnDocWindowActivate.
         int IDocHostUIHandler.OnDocWindowActivate(bool fActivate)
         {
             //Should not really need to do anything here
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.OnFrameWindowActivate.
+        // Implements the managed version of IDocHostUIHandler.OnFrameWindowActivate.
         int IDocHostUIHandler.OnFrameWindowActivate(bool fActivate)
         {
             //Should not really need to do anything here
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.ResizeBorder.
+        // Implements the managed version of IDocHostUIHandler.ResizeBorder.
         int IDocHostUIHandler.ResizeBorder(ref tagRECT rect, IOleInPlaceUIWindow doc, bool fFrameWindow)
         {
             return NativeMethods.Constants.S_OK;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.TranslateAccelerator.
+        // Implements the managed version of IDocHostUIHandler.TranslateAccelerator.
         int IDocHostUIHandler.TranslateAccelerator(ref tagMSG msg, ref Guid group, uint nCmdID)
         {
             return NativeMethods.Constants.S_FALSE;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.GetOptionKeyPath.
+        // Implements the managed version of IDocHostUIHandler.GetOptionKeyPath.
         int IDocHostUIHandler.GetOptionKeyPath(out string pbstrKey, uint dw)
         {
             pbstrKey = null;
             return NativeMethods.Constants.S_OK;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.GetDropTarget.
+        // Implements the managed version of IDocHostUIHandler.GetDropTarget.
         int IDocHostUIHandler.GetDropTarget(IDropTarget pDropTarget, out IDropTarget ppDropTarget)
         {
             ppDropTarget = null;
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.GetExternal.
+        // Implements the managed version of IDocHostUIHandler.GetExternal.
         int IDocHostUIHandler.GetExternal(out object ppDispatch)
         {
             ppDispatch = null;
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v Implements the managed version of IDocHostUIHandler.TranslateUrl
+        // Implements the managed version of IDocHostUIHandler.TranslateUrl
         int IDocHostUIHandler.TranslateUrl(uint dwTranslate, string strURLIn, out string pstrURLOut)
         {
             pstrURLOut = null;
             return NativeMethods.Constants.E_NOTIMPL;
         }
 
-        //v  Implements the managed version of IDocHostUIHandler.FilterDataObject.
+        // Implements the managed version of IDocHostUIHandler.FilterDataObject.
         int IDocHostUIHandler.FilterDataObject(System.Runtime.InteropServices.ComTypes.IDataObject pDO,
                        out System.Runtime.InteropServices.ComTypes.IDataObject ppDORet)
         {
