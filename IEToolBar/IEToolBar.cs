@@ -255,7 +255,7 @@ namespace IEToolBar
         {
             try
             {
-                WcfServer.GetSevice().GetInfo(ref MyApplication.UserInfo, ref MyApplication.CurInsCompInfo, ref  MyApplication.CustomizeInfo);
+                WcfServer.GetService().GetInfo(ref MyApplication.UserInfo, ref MyApplication.CurInsCompInfo, ref  MyApplication.CustomizeInfo);
 
                 try
                 {
@@ -335,7 +335,7 @@ namespace IEToolBar
         private void gotoInsCenter()
         {
 
-            IntPtr insForeHandle = WcfServer.GetSevice().GetInsuranceBrowserHandle();
+            IntPtr insForeHandle = WcfServer.GetService().GetInsuranceBrowserHandle();
             if (insForeHandle != IntPtr.Zero)
             {
                 //切换界面显示
@@ -465,7 +465,7 @@ namespace IEToolBar
         {
             try
             {
-                IntPtr handleForClient = WcfServer.GetSevice().GetClientHandle();
+                IntPtr handleForClient = WcfServer.GetService().GetClientHandle();
                 if (handleForClient != IntPtr.Zero)
                 {
                     return true;
@@ -577,7 +577,7 @@ namespace IEToolBar
             else
             {
                 WindowsApi.ShowWindow(new IntPtr(Explorer.HWND), (int)ShowWindowCommands.ShowMinimized);
-                WcfServer.GetSevice().StartIE(false);
+                WcfServer.GetService().StartIE(false);
             }
         }
 

@@ -391,7 +391,7 @@ namespace InsuranceBrowserLib
         /// </summary>
         public void StartOtherWebbrowser()
         {
-            InsuranceHelper.WcfServer.GetSevice().StartChrome(InsuranceHelper.MyApplication.CurInsCompInfo.CompUrl);
+            InsuranceHelper.WcfServer.GetService().StartChrome(InsuranceHelper.MyApplication.CurInsCompInfo.CompUrl);
 
             //退出自己
             Application.Exit();

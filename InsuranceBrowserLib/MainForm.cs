@@ -50,7 +50,7 @@ namespace InsuranceBrowserLib
             {
                 try
                 {
-                    WcfServer.GetSevice().GetInfo(ref MyApplication.UserInfo, ref MyApplication.CurInsCompInfo, ref MyApplication.CustomizeInfo);
+                    WcfServer.GetService().GetInfo(ref MyApplication.UserInfo, ref MyApplication.CurInsCompInfo, ref MyApplication.CustomizeInfo);
                 }
                 catch (Exception ex)
                 {

@@ -35,7 +35,7 @@ namespace InsuranceHelper
     {
         public const string Address = "http://127.0.0.1:18760/InsuranceClient";
 
-        public static IClientService GetSevice()
+        public static IClientService GetService()
         {
             IClientService channel = new ChannelFactory<IClientService>(new BasicHttpBinding(), Address).CreateChannel();
             return (IClientService)new WithoutSynchronizationContext(channel).GetTransparentProxy();

@@ -106,7 +106,7 @@ namespace InsuranceTests
             client = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + backOfficePort) { UseShellExecute = false });
             PumpUntil(() =>
             {
-                try { return WcfServer.GetSevice().GetClientHandle() != IntPtr.Zero; }
+                try { return WcfServer.GetService().GetClientHandle() != IntPtr.Zero; }
                 catch (Exception) { return false; }
             }, 30000);
         }

@@ -91,7 +91,7 @@ namespace InsuranceTests
             ManInfo readUser = null;
             InsCompInfo readComp = null;
             Customize readCustomize = null;
-            WcfServer.GetSevice().GetInfo(ref readUser, ref readComp, ref readCustomize);
+            WcfServer.GetService().GetInfo(ref readUser, ref readComp, ref readCustomize);
 
             Assert.Equal("张三", readUser.name);
             Assert.Equal("ya", readComp.ClientCode);
@@ -100,7 +100,7 @@ namespace InsuranceTests
             Assert.Equal(2, readComp.UserPwdList.Count);
             Assert.Equal("10001", readCustomize.CompCode);
             Assert.Equal(backOffice.Url, readCustomize.ServerUrl);
-            Assert.NotEqual(IntPtr.Zero, WcfServer.GetSevice().GetClientHandle());
+            Assert.NotEqual(IntPtr.Zero, WcfServer.GetService().GetClientHandle());
         }
     }
 }
