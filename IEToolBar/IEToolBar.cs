@@ -81,7 +81,7 @@ namespace IEToolBar
 
 
         [DllImport("wininet.dll", SetLastError = true, CharSet = CharSet.Auto)]
-        public static extern bool InternetSetCookie(string lpszUrlName, string lbszCookieName, string lpszCookieData);
+        public static extern bool InternetSetCookie(string lpszUrlName, string lpszCookieName, string lpszCookieData);
 
 
         public void Submit(String tbdNo, String bdNo, string insType)

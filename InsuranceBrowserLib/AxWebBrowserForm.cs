@@ -47,7 +47,7 @@ namespace InsuranceBrowserLib
         public static extern uint GetLastError();
 
         [DllImport("wininet.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern bool InternetSetCookie(string lpszUrlName, string lbszCookieName, string lpszCookieData);
+        public static extern bool InternetSetCookie(string lpszUrlName, string lpszCookieName, string lpszCookieData);
 
         [DllImport("wininet.dll", SetLastError = true)]
         private static extern bool InternetSetOption(IntPtr hInternet, int dwOption, IntPtr lpBuffer, int lpdwBufferLength);
@@ -572,8 +572,8 @@ namespace InsuranceBrowserLib
                 "vpn_auto=true; " +
                 "AN_sphost=agent.ccic-net.com.cn";
 
-            string[] values2 = values.Split(new char[] { ';' });
-            foreach (string s in values2)
+            string[] cookies = values.Split(new char[] { ';' });
+            foreach (string s in cookies)
             {
                 InsuranceHelper.WindowsApi
                 .InternetSetCookieEx(url, null, s + ";" + domain + ";" + path + ";expires=" + DateTime.Now.AddMinutes(10).ToString("r"), 0x2000, 0);
