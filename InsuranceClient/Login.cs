@@ -34,9 +34,8 @@ namespace InsuranceClient
 
         private void Login_Load(object sender, EventArgs e)
         {
-            string url = "http://" + MyClient.IP + ":" + MyClient.Port + "/" + MyClient.ProgramName + "/webservice/comp?wsdl";
             compClientServiceImplService = new CompClientServiceImplService();
-            compClientServiceImplService.Url = url;
+            compClientServiceImplService.Url = MyClient.ServiceUrl;
             //设置无代理
             compClientServiceImplService.Proxy = new System.Net.WebProxy();
             compClientServiceImplService.loginCompleted += new loginCompletedEventHandler(Ws_loginCompleted);
@@ -370,8 +369,7 @@ namespace InsuranceClient
             UI.ServerSettings win = new UI.ServerSettings();
             win.ShowDialog();
 
-            string url = "http://" + MyClient.IP + ":" + MyClient.Port + "/" + MyClient.ProgramName + "/webservice/comp?wsdl";
-            this.compClientServiceImplService.Url = url;
+            this.compClientServiceImplService.Url = MyClient.ServiceUrl;
         }
 
 

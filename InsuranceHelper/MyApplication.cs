@@ -89,7 +89,7 @@ namespace InsuranceHelper
         public static string ProgramName = "insurance";                  //客户端名称
 
         /// <summary>
-        /// 后台服务的地址 (as the login window builds it)
+        /// 后台服务的地址
         /// </summary>
         public static string ServiceUrl
         {
